@@ -1,0 +1,66 @@
+using System;
+using System.IO;
+using System.Web;
+using System.Text;
+using System.Drawing.Drawing2D;
+using System.Web.SessionState;
+using System.ComponentModel.Design;
+using System.Diagnostics;
+
+namespace Com.EVMEFEN.Common
+{
+    /// <summary>
+    /// Appends entries to one UTF-8 HTML file per local day, named log_yyyyMMdd.html under logPath.
+    /// </summary>
+    public class Logger
+    {
+        public static void Writer(string logPath, string userInfo, string methodName, string errInfo)
+        {
+            SaveLog(logPath, userInfo, methodName, errInfo, null);
+        }
+
+        public static void Writer(string logPath, string userInfo, string methodName, string errInfo, Exception ex)
+        {
+            SaveLog(logPath, userInfo, methodName, errInfo, ex);
+        }
+
+        private static void SaveLog(string logPath, string userInfo, string methodName, string errInfo, Exception ex)
+        {
+            // CreateDirectory also creates any missing parent folders.
+            if (!Directory.Exists(logPath))
+            {
+                Directory.CreateDirectory(logPath);
+            }
+            // Only the first entry of the day writes the heading; later entries are appended below
+            // it.
+            if (!File.Exists(logPath + "\\log_" + DateTime.Now.ToString("yyyyMMdd") + ".html"))
+            {
+                StreamWriter sw = new StreamWriter(logPath + "\\log_" + DateTime.Now.ToString("yyyyMMdd") + ".html", true, Encoding.UTF8);
+                sw.WriteLine("<H2>错误日志信息</H2>");
+                sw.WriteLine("<hr style=\"color:red;\" /><br />");
+                sw.WriteLine("[" + userInfo + "]<br/>" + methodName + "--[" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "] ： <br /><span style=\"blue;\">" + errInfo + "</span><br />");
+                if (ex != null)
+                {
+                    // Only the stack trace is written, so the message must be passed in errInfo.
+                    sw.WriteLine(ex.StackTrace);
+                }
+
+                sw.WriteLine("<hr style=\"color:red;\" /><br />");
+                sw.Flush();
+                sw.Close();
+            }
+            else
+            {
+                StreamWriter sw = new StreamWriter(logPath + "\\log_" + DateTime.Now.ToString("yyyyMMdd") + ".html", true, Encoding.UTF8);
+                sw.WriteLine("[" + userInfo + "]<br/>" + methodName + "--[" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "] ： <br /><span style=\"blue;\">" + errInfo + "</span><br />");
+                if (ex != null)
+                {
+                    sw.WriteLine(ex.StackTrace);
+                }
+                sw.WriteLine("<hr style=\"color:red;\" /><br />");
+                sw.Flush();
+                sw.Close();
+            }
+        }
+    }
+}
