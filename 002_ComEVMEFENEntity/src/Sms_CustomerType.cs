@@ -1,6 +1,5 @@
 using System.Runtime.Serialization;
 using Com.EVMEFEN.Common;
-using Com.EVMEFEN.Common.Errors;
 using System.Data.SqlClient;
 using System.Data.Common;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 using Com.EVMEFEN.Common;
-using Com.EVMEFEN.Common.Errors;
 using System.Data.SqlClient;
 using System.Data.Common;
 
