@@ -13,7 +13,7 @@ using System.Reflection;
 [assembly: System.Reflection.AssemblyCompanyAttribute("Com.EVMEFEN.Common")]
 [assembly: System.Reflection.AssemblyConfigurationAttribute("Debug")]
 [assembly: System.Reflection.AssemblyFileVersionAttribute("1.0.0.0")]
-[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.0.0+1be8ddf1cae52d7c6e6942c8314f2161a5f85600")]
+[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.0.0+d588e08aaef19d1e03288f8337d7386d8784ecc7")]
 [assembly: System.Reflection.AssemblyProductAttribute("Com.EVMEFEN.Common")]
 [assembly: System.Reflection.AssemblyTitleAttribute("Com.EVMEFEN.Common")]
 [assembly: System.Reflection.AssemblyVersionAttribute("1.0.0.0")]

@@ -1,0 +1,54 @@
+-- Tables of the SMS customer platform (MariaDB, run with sql_mode=MSSQL).
+DROP TABLE IF EXISTS Sms_User, Sms_UserLog, Sms_Customer, Sms_CustomerType, Sms_SendBill, Sms_RechargeLog, Com_CorpMap, Com_UrlMap;
+DROP FUNCTION IF EXISTS getdate;
+
+CREATE FUNCTION getdate() RETURNS DATETIME RETURN NOW();
+
+CREATE TABLE Sms_User (
+  Code INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Address VARCHAR(256), CreateTime DATETIME, Email VARCHAR(256), Mobile VARCHAR(256),
+  Password VARCHAR(32), Phone VARCHAR(256), QQ VARCHAR(256), RealName VARCHAR(32),
+  Remark VARCHAR(256), Sex CHAR(1), SmsName VARCHAR(32),
+  SmsNum INT NOT NULL DEFAULT 0 CHECK (SmsNum >= 0),
+  SmsRechargeNum INT NOT NULL DEFAULT 0, SmsSendNum INT NOT NULL DEFAULT 0,
+  SpellName VARCHAR(32), State CHAR(1), UserName VARCHAR(32) NOT NULL UNIQUE
+);
+
+CREATE TABLE Sms_UserLog (
+  Code INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  LogonIp VARCHAR(32), LogonTime DATETIME, Remark VARCHAR(256), UserCode INT
+);
+
+CREATE TABLE Sms_CustomerType (
+  Code INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Name VARCHAR(32), UserCode INT
+);
+
+CREATE TABLE Sms_Customer (
+  Code VARCHAR(32) NOT NULL PRIMARY KEY,
+  Address VARCHAR(32), Birthday CHAR(5), BirthdayFlag CHAR(1), CorpName VARCHAR(256),
+  CorpSpellName VARCHAR(256), CreateTime DATETIME, Email VARCHAR(32), Fax VARCHAR(32),
+  Mobile VARCHAR(32), Name VARCHAR(32), Phone VARCHAR(32), QQ VARCHAR(32), Remark VARCHAR(256),
+  Sex CHAR(1), SpellName VARCHAR(32), TypeCode INT, UserCode INT
+);
+
+CREATE TABLE Sms_SendBill (
+  Code INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  CreateTime DATETIME, Mobile CHAR(11), Remark VARCHAR(256), SmsContent VARCHAR(1024),
+  SmsNum INT, UserCode INT
+);
+
+CREATE TABLE Sms_RechargeLog (
+  Code INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  CreateTime DATETIME, Num INT, Numed INT, Remark VARCHAR(256), UserCode INT
+);
+
+CREATE TABLE Com_CorpMap (
+  Code VARCHAR(32) NOT NULL PRIMARY KEY,
+  TwoDns VARCHAR(64), DbConn VARCHAR(512), DbConnSite VARCHAR(512), Area VARCHAR(64)
+);
+
+CREATE TABLE Com_UrlMap (
+  Url VARCHAR(256) NOT NULL PRIMARY KEY,
+  CompanyCode VARCHAR(32)
+);
