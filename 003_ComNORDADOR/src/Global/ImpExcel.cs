@@ -58,7 +58,7 @@ namespace Com.NORDADOR.Global
         /// <summary>
         /// 取得Cell的值（已作遍历，以免出现错误）
         /// </summary>
-        private string GetCellValueToString(NPOI.HSSF.UserModel.HSSFCell cell)
+        private string GetCellValueToString(NPOI.SS.UserModel.ICell cell)
         {
             string val = "";
             if (cell != null)
@@ -71,26 +71,26 @@ namespace Com.NORDADOR.Global
         /// <summary>
         /// 取得Cell的值（已作遍历，以免出现错误）
         /// </summary>
-        private object GetCellValue(NPOI.HSSF.UserModel.HSSFCell cell)
+        private object GetCellValue(NPOI.SS.UserModel.ICell cell)
         {
             object val = DBNull.Value;
             if (cell != null)
             {
                 switch (cell.CellType)
                 {
-                    case NPOI.HSSF.UserModel.HSSFCellType.BLANK:
+                    case NPOI.SS.UserModel.CellType.Blank:
                         val = cell.ToString().Trim().Replace("'", "''");
                         break;
-                    case NPOI.HSSF.UserModel.HSSFCellType.BOOLEAN:
+                    case NPOI.SS.UserModel.CellType.Boolean:
                         val = cell.BooleanCellValue;
                         break;
-                    case NPOI.HSSF.UserModel.HSSFCellType.ERROR:
+                    case NPOI.SS.UserModel.CellType.Error:
                         val = cell.ErrorCellValue;
                         break;
-                    case NPOI.HSSF.UserModel.HSSFCellType.FORMULA:
+                    case NPOI.SS.UserModel.CellType.Formula:
                         val = cell.ToString().Trim().Replace("'", "''");
                         break;
-                    case NPOI.HSSF.UserModel.HSSFCellType.NUMERIC:
+                    case NPOI.SS.UserModel.CellType.Numeric:
                         System.Text.RegularExpressions.Regex rx = new System.Text.RegularExpressions.Regex("^[0-9]*(\\.[0-9]+)?$");
                         string val2 = cell.ToString();
                         if (rx.IsMatch(val2) || val2.IndexOf('$') >= 0 || val2.IndexOf("￥") >= 0 || val2.IndexOf("-") == 0 || val2.IndexOf('(') >= 0 || val2.IndexOf(')') >= 0 || val2.IndexOf(',') >= 0)
@@ -109,10 +109,10 @@ namespace Com.NORDADOR.Global
                             }
                         }
                         break;
-                    case NPOI.HSSF.UserModel.HSSFCellType.STRING:
+                    case NPOI.SS.UserModel.CellType.String:
                         val = cell.StringCellValue.Trim().Replace("'", "''");
                         break;
-                    case NPOI.HSSF.UserModel.HSSFCellType.Unknown:
+                    case NPOI.SS.UserModel.CellType.Unknown:
                         val = cell.ToString().Trim().Replace("'", "''");
                         break;
                 }

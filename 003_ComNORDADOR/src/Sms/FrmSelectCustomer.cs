@@ -11,7 +11,6 @@ using DevExpress.XtraBars;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using System.Data.SqlClient;
-using Com.NORDADOR.Common;
 
 namespace Com.NORDADOR.Sms
 {

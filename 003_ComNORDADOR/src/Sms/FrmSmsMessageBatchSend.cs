@@ -9,8 +9,6 @@ using System.IO;
 
 using Com.EVMEFEN.Common;
 using Com.EVMEFEN.Common.DataAccess;
-using Com.EVMEFEN.Common.BusinessRule;
-using Com.EVMEFEN.Common.WinControl;
 
 using Com.NORDADOR.FormBase;
 using Com.NORDADOR.Other;
