@@ -372,7 +372,7 @@ namespace Com.EVMEFEN.Entity
                     List<string> fieldsList = new List<string>();
                     foreach (string str in strs)
                     {
-                        fieldsList.Add(str);
+                        fieldsList.Add(str.Trim());
                     }
                     dbSql = InsertToSql(fieldsList);
                 }

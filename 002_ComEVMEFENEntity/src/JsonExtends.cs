@@ -133,10 +133,10 @@ namespace Com.EVMEFEN.Entity
                     ms.Close();
                 }
                 ///\\/Date\((\d+)\+\d+\)\\/=>转后\/Date(1445833873410)\/这样来的
-                string pattern = @"\\\\/Date\((\d+)\+\d+\)\\\\/";
-                // The pattern needs two literal backslashes on each side of /Date(...). Group 1
-                // takes the digits before '+' and the offset digits are dropped, so this machine's
-                // local zone alone decides the printed yyyy-MM-dd HH:mm:ss.
+                string pattern = @"\\/Date\((\d+)\+\d+\)\\/";
+                // The pattern matches the one literal backslash before each '/' of \/Date(...)\/.
+                // Group 1 takes the digits before '+' and the offset digits are dropped, so this
+                // machine's local zone alone decides the printed yyyy-MM-dd HH:mm:ss.
                 MatchEvaluator matchEvaluator = new MatchEvaluator(GetDatetimeString);
                 Regex reg = new Regex(pattern);
                 szJson = reg.Replace(szJson, matchEvaluator);

@@ -1,0 +1,129 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace ComNORDADOR.Tests
+{
+    /// <summary>
+    /// Runs test code on one UI thread with a message loop (under Xvfb), answers the message boxes
+    /// the program shows, and acts on the dialogs it opens, as a user would.
+    /// </summary>
+    static class Ui
+    {
+        static Control _host;
+        static readonly Dictionary<Type, Action<Form>> _onForm = new Dictionary<Type, Action<Form>>();
+        static readonly Queue<DialogResult> _answers = new Queue<DialogResult>();
+        /// <summary>Texts of the message boxes answered so far.</summary>
+        public static readonly List<string> Messages = new List<string>();
+
+        /// <summary>Runs the action on the UI thread and rethrows what it throws.</summary>
+        public static void Run(Action action)
+        {
+            if (_host == null)
+            {
+                var ready = new ManualResetEvent(false);
+                var thread = new Thread(() =>
+                {
+                    _host = new Control();
+                    _host.CreateControl();
+                    var h = _host.Handle;
+                    var timer = new System.Windows.Forms.Timer { Interval = 50 };
+                    timer.Tick += delegate { Watch(); };
+                    timer.Start();
+                    ready.Set();
+                    Application.Run();
+                });
+                thread.IsBackground = true;
+                thread.Start();
+                ready.WaitOne();
+            }
+            Exception error = null;
+            _host.Invoke((MethodInvoker)delegate
+            {
+                try { action(); }
+                catch (Exception ex) { error = ex; }
+                finally { _onForm.Clear(); _answers.Clear(); }
+            });
+            if (error != null) throw new Exception(error.Message, error);
+        }
+
+        /// <summary>The next message boxes get these answers (OK or Yes when none is left).</summary>
+        public static void Answer(params DialogResult[] answers)
+        {
+            foreach (var a in answers) _answers.Enqueue(a);
+        }
+
+        /// <summary>When a form of type T opens, the action runs on it once.</summary>
+        public static void OnForm<T>(Action<T> action) where T : Form
+        {
+            _onForm[typeof(T)] = f => action((T)f);
+        }
+
+        /// <summary>Lets the message loop run for a moment.</summary>
+        public static void Pump(int milliseconds = 100)
+        {
+            var end = DateTime.Now.AddMilliseconds(milliseconds);
+            while (DateTime.Now < end) { Application.DoEvents(); Thread.Sleep(10); }
+        }
+
+        static bool _busy;
+
+        static void Watch()
+        {
+            if (_busy) return;
+            _busy = true;
+            try
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+                {
+                    if (!form.Visible || form.IsDisposed) continue;
+                    if (form.GetType().Name == "MessageBoxForm")
+                    {
+                        Messages.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
+                        var buttons = (MessageBoxButtons)form.GetType().GetField("msgbox_buttons", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                        form.DialogResult = _answers.Count > 0 ? _answers.Dequeue()
+                            : buttons == MessageBoxButtons.YesNo || buttons == MessageBoxButtons.YesNoCancel ? DialogResult.Yes : DialogResult.OK;
+                        return;
+                    }
+                    Action<Form> act;
+                    if (_onForm.TryGetValue(form.GetType(), out act))
+                    {
+                        _onForm.Remove(form.GetType());
+                        _busy = false;
+                        act(form);
+                        return;
+                    }
+                }
+            }
+            finally { _busy = false; }
+        }
+
+        /// <summary>Reads a private field of a form (its controls).</summary>
+        public static T Get<T>(object owner, string name)
+        {
+            for (var t = owner.GetType(); t != null; t = t.BaseType)
+            {
+                var f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+                if (f != null) return (T)f.GetValue(owner);
+            }
+            throw new MissingFieldException(owner.GetType().Name, name);
+        }
+
+        /// <summary>Calls a private method of a form, as its event wiring would.</summary>
+        public static object Call(object owner, string name, params object[] args)
+        {
+            for (var t = owner.GetType(); t != null; t = t.BaseType)
+            {
+                var m = t.GetMethod(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+                if (m != null) return m.Invoke(owner, args);
+            }
+            throw new MissingMethodException(owner.GetType().Name, name);
+        }
+    }
+}
