@@ -123,12 +123,12 @@ namespace Com.NORDADOR.Sms
                 mobile = dr["Mobile"] == DBNull.Value ? "" : Convert.ToString(dr["Mobile"]);
                 // A row whose Mobile is invalid or already listed is skipped entirely, and its
                 // Phone is not checked.
-                if (!Validate.IsMobile(mobile) || mobiles.Contains(mobile)) continue;
+                if (!Com.EVMEFEN.Common.Validate.IsMobile(mobile) || mobiles.Contains(mobile)) continue;
                 sb.Append(mobile).Append(",");
                 mobiles.Add(mobile);
 
                 mobile = dr["Phone"] == DBNull.Value ? "" : Convert.ToString(dr["Phone"]);
-                if (!Validate.IsMobile(mobile) || mobiles.Contains(mobile)) continue;//也添加Phone
+                if (!Com.EVMEFEN.Common.Validate.IsMobile(mobile) || mobiles.Contains(mobile)) continue;//也添加Phone
                 sb.Append(mobile).Append(",");
                 mobiles.Add(mobile);
             }
@@ -256,7 +256,7 @@ namespace Com.NORDADOR.Sms
                     foreach (var item in arrData)
                     {
                         var m = item.Trim();//手机号
-                        if (!Validate.IsMobile(m) || mobiles.Contains(m)) continue;
+                        if (!Com.EVMEFEN.Common.Validate.IsMobile(m) || mobiles.Contains(m)) continue;
                         sb.Append(m).Append(",");
                         mobiles.Add(m);
                     }
@@ -301,7 +301,7 @@ namespace Com.NORDADOR.Sms
                 foreach (var item in arrData)
                 {
                     var m = item.Trim();//手机号
-                    if (!Validate.IsMobile(m) || mobiles.Contains(m)) continue;
+                    if (!Com.EVMEFEN.Common.Validate.IsMobile(m) || mobiles.Contains(m)) continue;
                     sb.Append(m).Append(",");
                     mobiles.Add(m);
                 }
@@ -372,7 +372,7 @@ namespace Com.NORDADOR.Sms
                 return;
             }
 
-            if (!Validate.IsMobile(mobile))
+            if (!Com.EVMEFEN.Common.Validate.IsMobile(mobile))
             {
                 Common.ShowMsg("测试手机号码格式不正确，请重新输入");
                 txtTestMobile.Focus();
@@ -454,7 +454,7 @@ namespace Com.NORDADOR.Sms
                 // entry from a doubled or trailing comma also reaches IsMobile.
                 if (mobileList.Contains(item)) continue;
 
-                if (!Validate.IsMobile(item))
+                if (!Com.EVMEFEN.Common.Validate.IsMobile(item))
                 {
                     Common.ShowMsg(string.Format("手机号码【{0}】格式不正确！", item));
                     memMobiles.Focus(); return;

@@ -157,7 +157,7 @@ namespace Com.NORDADOR.User
             }
 
             string mobile = txtMobile.Text.Trim();
-            if (!string.IsNullOrEmpty(mobile) && !Validate.IsMobile(mobile))
+            if (!string.IsNullOrEmpty(mobile) && !Com.EVMEFEN.Common.Validate.IsMobile(mobile))
             {
                 Common.ShowMsg("手机格式不正确！");
                 txtMobile.Focus();
