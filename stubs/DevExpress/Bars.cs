@@ -37,7 +37,7 @@ namespace DevExpress.XtraBars
         public string Caption
         {
             get { return _caption; }
-            set { _caption = value ?? ""; foreach (var b in Buttons) b.Text = _caption; }
+            set { _caption = value ?? ""; foreach (var b in Buttons) b.Text = _caption.Trim(); }
         }
 
         public BarItemVisibility Visibility
@@ -127,14 +127,14 @@ namespace DevExpress.XtraBars
                 DockControls.Add(dock);
                 if (Form != null) Form.Controls.Add(dock);
             }
-            var strip = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden, Dock = DockStyle.Fill, CanOverflow = true };
+            var strip = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden, Dock = DockStyle.Fill, CanOverflow = true, Font = dock.Font };
             if (side == DockStyle.Left || side == DockStyle.Right) strip.LayoutStyle = ToolStripLayoutStyle.VerticalStackWithOverflow;
             foreach (var link in bar.LinksPersistInfo)
             {
                 var item = link.Item;
                 item.Manager = this;
                 if (link.BeginGroup) strip.Items.Add(link.Separator = new ToolStripSeparator());
-                var b = new ToolStripButton(item.Caption)
+                var b = new ToolStripButton(item.Caption.Trim()) // the captions' padding spaces would push buttons into the overflow
                 {
                     DisplayStyle = ToolStripItemDisplayStyle.ImageAndText,
                     TextImageRelation = TextImageRelation.ImageAboveText,

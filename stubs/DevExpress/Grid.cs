@@ -210,7 +210,17 @@ namespace DevExpress.XtraGrid.Columns
         public bool Visible { get { return _visible; } set { _visible = value; Changed(); } }
         public int VisibleIndex { get { return _visibleIndex; } set { _visibleIndex = value; _visible = value >= 0; Changed(); } }
         public int Width { get { return _width; } set { _width = value; Changed(); } }
-        public RepositoryItem ColumnEdit { get { return _edit; } set { _edit = value; Changed(); } }
+        public RepositoryItem ColumnEdit
+        {
+            get { return _edit; }
+            set
+            {
+                _edit = value;
+                // A later change of the editor (e.g. a new lookup DataSource) repaints the cells.
+                if (value != null) value.Changed += (s, e) => { if (View != null && View.GridControl != null && value == _edit) View.GridControl.Grid.Invalidate(); };
+                Changed();
+            }
+        }
         public FixedStyle Fixed { get { return _fixed; } set { _fixed = value; Changed(); } }
         public ColumnFilterMode FilterMode { get; set; }
         public OptionsColumn OptionsColumn { get; private set; }
@@ -289,14 +299,12 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool IsRowIndicator { get; internal set; }
     }
 
+    /// <summary>Lets a handler set the text drawn in a data row's indicator (row header) cell.</summary>
     public class RowIndicatorCustomDrawEventArgs : EventArgs
     {
-        internal RowIndicatorCustomDrawEventArgs(int rowHandle, Graphics g, Rectangle bounds) { RowHandle = rowHandle; Graphics = g; Bounds = bounds; Info = new IndicatorInfo { IsRowIndicator = true }; }
+        internal RowIndicatorCustomDrawEventArgs(int rowHandle) { RowHandle = rowHandle; Info = new IndicatorInfo { IsRowIndicator = true }; }
         public int RowHandle { get; private set; }
         public IndicatorInfo Info { get; private set; }
-        public Graphics Graphics { get; private set; }
-        public Rectangle Bounds { get; private set; }
-        public bool Handled { get; set; }
     }
     public delegate void RowIndicatorCustomDrawEventHandler(object sender, RowIndicatorCustomDrawEventArgs e);
 
@@ -657,9 +665,9 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (e.RowIndex < 0) return;
             if (e.ColumnIndex < 0)
             {
-                var a = new RowIndicatorCustomDrawEventArgs(e.RowIndex, e.Graphics, e.CellBounds);
+                var a = new RowIndicatorCustomDrawEventArgs(e.RowIndex);
                 if (CustomDrawRowIndicator != null) CustomDrawRowIndicator(this, a);
-                if (a.Handled || string.IsNullOrEmpty(a.Info.DisplayText)) return;
+                if (string.IsNullOrEmpty(a.Info.DisplayText)) return;
                 e.Paint(e.ClipBounds, DataGridViewPaintParts.Background | DataGridViewPaintParts.Border);
                 TextRenderer.DrawText(e.Graphics, a.Info.DisplayText, e.CellStyle.Font, e.CellBounds, SystemColors.ControlText, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
                 e.Handled = true;

@@ -101,8 +101,8 @@ namespace DevExpress.XtraEditors.Controls
     public class RadioGroupItem
     {
         public RadioGroupItem(object value, string description) { Value = value; Description = description; }
-        public object Value { get; set; }
-        public string Description { get; set; }
+        internal readonly object Value;
+        internal readonly string Description;
     }
     public class RadioGroupItemCollection : NotifyingCollection<RadioGroupItem> { internal RadioGroupItemCollection(Action c) : base(c) { } }
 

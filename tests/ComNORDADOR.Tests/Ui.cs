@@ -16,7 +16,9 @@ namespace ComNORDADOR.Tests
     /// </summary>
     static class Ui
     {
-        static Control _host;
+        static Form _host;
+        static Thread _thread;
+        static Exception _threadError;
         static readonly Dictionary<Type, Action<Form>> _onForm = new Dictionary<Type, Action<Form>>();
         static readonly Queue<DialogResult> _answers = new Queue<DialogResult>();
         /// <summary>Texts of the message boxes answered so far.</summary>
@@ -25,32 +27,46 @@ namespace ComNORDADOR.Tests
         /// <summary>Runs the action on the UI thread and rethrows what it throws.</summary>
         public static void Run(Action action)
         {
-            if (_host == null)
+            if (_thread == null || !_thread.IsAlive)
             {
                 var ready = new ManualResetEvent(false);
-                var thread = new Thread(() =>
+                var thread = _thread = new Thread(() =>
                 {
-                    _host = new Control();
-                    _host.CreateControl();
+                    Application.ThreadException += (s, e) => _threadError = e.Exception;
+                    // The program keeps its files beside itself; here that is the test's folder, not the test host's.
+                    typeof(Com.NORDADOR.Global.Common).GetField("_sysStartPath", BindingFlags.NonPublic | BindingFlags.Static)
+                        .SetValue(null, AppDomain.CurrentDomain.BaseDirectory);
+                    // A main form of the loop's own: Mono posts the quit of ExitThread to it, so a later
+                    // UI thread's loop ends too (without one it goes to the first thread's queue).
+                    var main = new Form { ShowInTaskbar = false, StartPosition = FormStartPosition.Manual, Location = new System.Drawing.Point(-50, -50), Size = new System.Drawing.Size(1, 1) };
+                    _host = main;
                     var h = _host.Handle;
                     var timer = new System.Windows.Forms.Timer { Interval = 50 };
                     timer.Tick += delegate { Watch(); };
                     timer.Start();
                     ready.Set();
-                    Application.Run();
+                    Application.Run(new ApplicationContext(main));
                 });
                 thread.IsBackground = true;
                 thread.Start();
                 ready.WaitOne();
             }
             Exception error = null;
+            _threadError = null;
             _host.Invoke((MethodInvoker)delegate
             {
                 try { action(); }
                 catch (Exception ex) { error = ex; }
                 finally { _onForm.Clear(); _answers.Clear(); }
             });
+            error = error ?? _threadError;
             if (error != null) throw new Exception(error.Message, error);
+        }
+
+        /// <summary>Whether the UI thread's message loop has ended (as the program ends) within a few seconds.</summary>
+        public static bool LoopEnded()
+        {
+            return _thread.Join(5000);
         }
 
         /// <summary>The next message boxes get these answers (OK or Yes when none is left).</summary>
