@@ -506,7 +506,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             g.CellFormatting += OnCellFormatting;
             g.CellPainting += OnCellPainting;
             g.CellMouseClick += OnCellMouseClick;
-            g.CellMouseDown += (s, e) => { if (e.RowIndex == -1 && e.ColumnIndex >= 0) { PressedColumn = ColumnAt(e.ColumnIndex); _state = GridState.ColumnDown; } };
+            // Mono's DataGridView raises no CellMouseDown for a header, so the press is found by hit test.
+            g.MouseDown += (s, e) => { var h = g.HitTest(e.X, e.Y); if (h.Type == DataGridViewHitTestType.ColumnHeader && h.ColumnIndex >= 0) { PressedColumn = ColumnAt(h.ColumnIndex); _state = GridState.ColumnDown; } };
             g.MouseUp += (s, e) => { PressedColumn = null; _state = GridState.Normal; };
             g.Click += (s, e) => { if (Click != null) Click(this, e); };
             g.DoubleClick += (s, e) => { if (DoubleClick != null) DoubleClick(this, e); };

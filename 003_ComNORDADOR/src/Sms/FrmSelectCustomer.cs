@@ -101,7 +101,7 @@ namespace Com.NORDADOR.Sms
         private void gridView1_Click(object sender, EventArgs e)
         {
             GridView view = (GridView)sender;
-            if (view.State == GridState.Editing && view.PressedColumn != null && view.PressedColumn.FieldName == "SelectFlag")
+            if (view.State == GridState.ColumnDown && view.PressedColumn != null && view.PressedColumn.FieldName == "SelectFlag")
             {
                 // When no row is '0' (every row is already ticked), clicking the SelectFlag column
                 // clears all rows. Otherwise it ticks every row. With an empty table this takes

@@ -121,11 +121,12 @@ namespace Com.NORDADOR.Sms
             foreach (DataRow dr in dlg.DrSelectRows)
             {
                 mobile = dr["Mobile"] == DBNull.Value ? "" : Convert.ToString(dr["Mobile"]);
-                // A row whose Mobile is invalid or already listed is skipped entirely, and its
-                // Phone is not checked.
-                if (!Com.EVMEFEN.Common.Validate.IsMobile(mobile) || mobiles.Contains(mobile)) continue;
-                sb.Append(mobile).Append(",");
-                mobiles.Add(mobile);
+                // A Mobile that is invalid or already listed is left out; the Phone is still checked.
+                if (Com.EVMEFEN.Common.Validate.IsMobile(mobile) && !mobiles.Contains(mobile))
+                {
+                    sb.Append(mobile).Append(",");
+                    mobiles.Add(mobile);
+                }
 
                 mobile = dr["Phone"] == DBNull.Value ? "" : Convert.ToString(dr["Phone"]);
                 if (!Com.EVMEFEN.Common.Validate.IsMobile(mobile) || mobiles.Contains(mobile)) continue;//也添加Phone
@@ -171,9 +172,8 @@ namespace Com.NORDADOR.Sms
                 {
                     string fileName = ofdOpenFile.FileName;
                     lblFileInfo.Tag = fileName;
-                    // Shows only the part after the last backslash. The full path stays in Tag for
-                    // the viewer.
-                    lblFileInfo.Text = fileName.Substring(fileName.LastIndexOf("\\") + 1);
+                    // Shows only the file's name. The full path stays in Tag for the viewer.
+                    lblFileInfo.Text = Path.GetFileName(fileName);
 
                     string mobiles = "";
                     // The extension test ignores case. Any file not ending in .txt, including one
