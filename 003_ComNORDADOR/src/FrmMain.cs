@@ -946,8 +946,9 @@ namespace Com.NORDADOR
             //a.重新加载类型信息
             Cache.TblCustomerType = new SmsCustomerType().GetCustomerType(global::Com.NORDADOR.Global.Cache.User.Code);
             ReBindTypeCodeDataSource();
-            //b.重新加载短信信息
-            lblSmsNum.Text = string.Format("剩余短信 {0} 条", Convert.ToString(new Sms_User().Get(global::Com.NORDADOR.Global.Cache.User.Code.ToString(), "SmsNum")));
+            //b.重新加载短信信息(存入缓存：时钟按缓存重写此标签)
+            global::Com.NORDADOR.Global.Cache.User.SmsNum = Convert.ToInt32(new Sms_User().Get(global::Com.NORDADOR.Global.Cache.User.Code.ToString(), "SmsNum"));
+            lblSmsNum.Text = string.Format("剩余短信 {0} 条", global::Com.NORDADOR.Global.Cache.User.SmsNum);
             //c.重新加载客户信息
             QueryData();
         }

@@ -249,24 +249,10 @@ namespace ComNORDADOR.Tests
             });
         }
 
-        /// <summary>Clicks the label and acts on the dialog it opens, after its Shown (Mono shows it while Load still runs) and
-        /// from its own loop (a message box raised in the finder's timer is never answered); closes it, rethrows a failure.</summary>
+        /// <summary>Clicks the label and acts on the dialog it opens.</summary>
         static void Dialog<T>(FrmMain main, string label, Action<T> act) where T : Form
         {
-            Exception error = null;
-            Ui.OnForm<T>(f =>
-            {
-                MethodInvoker work = delegate
-                {
-                    try { act(f); }
-                    catch (Exception ex) { error = ex; }
-                    finally { if (f.Visible) f.Close(); }
-                };
-                if (Ui.Get<bool>(f, "shown_raised")) f.BeginInvoke(work);
-                else f.Shown += delegate { f.BeginInvoke(work); };
-            });
-            Click(main, label);
-            if (error != null) throw new Exception(error.Message, error);
+            Ui.InDialog(() => Click(main, label), act);
         }
 
         const string ProfileEdits = "txtRealName,txtMobile,txtPhone,txtQQ,txtEmail,txtAddress,txtSmsName,memRemark";

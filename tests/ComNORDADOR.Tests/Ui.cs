@@ -81,6 +81,27 @@ namespace ComNORDADOR.Tests
             _onForm[typeof(T)] = f => action((T)f);
         }
 
+        /// <summary>Opens a dialog T through the given click, acts on it and closes it if still open. The action runs
+        /// from the dialog's own loop, not in the watch timer's tick (Mono doesn't re-enter it) so its message boxes
+        /// get answered, and not before Shown (its Load is done).</summary>
+        public static void InDialog<T>(Action click, Action<T> act) where T : Form
+        {
+            Exception error = null;
+            OnForm<T>(f =>
+            {
+                MethodInvoker run = () =>
+                {
+                    try { act(f); }
+                    catch (Exception ex) { error = ex; }
+                    finally { if (!f.IsDisposed && f.Visible) f.Close(); }
+                };
+                if (Get<bool>(f, "shown_raised")) f.BeginInvoke(run); // Mono's mark of a raised Shown
+                else f.Shown += (s, e) => f.BeginInvoke(run);
+            });
+            click();
+            if (error != null) throw new Exception(error.Message, error);
+        }
+
         /// <summary>Lets the message loop run for a moment.</summary>
         public static void Pump(int milliseconds = 100)
         {
