@@ -20,17 +20,8 @@ namespace Com.NORDADOR.Business
             string prefix = DbHelper.ParameterPrefix;
             DbParameterInfoList dbParams = new DbParameterInfoList();
             dbParams.AddParameter(prefix + "UserCode", userCode, DbType.Int32, null);
-            string strSql = "Select [Code],[CreateTime],[Num],[Numed],[Remark] From [Sms_RechargeLog] Where [UserCode]=" + prefix + "UserCode";
-            if (!string.IsNullOrEmpty(startTime))
-            {
-                strSql += " And [CreateTime]>=" + prefix + "StartTime";
-                dbParams.AddParameter(prefix + "StartTime", startTime);
-            }
-            if (!string.IsNullOrEmpty(endTime))
-            {
-                strSql += " And [CreateTime]<=" + prefix + "EndTime";
-                dbParams.AddParameter(prefix + "EndTime", endTime);
-            }
+            string strSql = "Select [Code],[CreateTime],[Num],[Numed],[Remark] From [Sms_RechargeLog] Where [UserCode]=" + prefix + "UserCode"
+                + SmsSendBill.TimeRange(startTime, endTime, dbParams);
             return new DataBase().ExecuteQuery(strSql + " Order By [CreateTime] Desc", dbParams, "Sms_RechargeLog").Tables[0];
         }
     }

@@ -30,23 +30,36 @@ namespace Com.NORDADOR.Business
             string prefix = DbHelper.ParameterPrefix;
             DbParameterInfoList dbParams = new DbParameterInfoList();
             dbParams.AddParameter(prefix + "UserCode", userCode, DbType.Int32, null);
-            string strSql = "Select [Code],[CreateTime],[Mobile],[SmsContent],[SmsNum],[Remark] From [Sms_SendBill] Where [UserCode]=" + prefix + "UserCode";
-            if (!string.IsNullOrEmpty(startTime))
-            {
-                strSql += " And [CreateTime]>=" + prefix + "StartTime";
-                dbParams.AddParameter(prefix + "StartTime", startTime);
-            }
-            if (!string.IsNullOrEmpty(endTime))
-            {
-                strSql += " And [CreateTime]<=" + prefix + "EndTime";
-                dbParams.AddParameter(prefix + "EndTime", endTime);
-            }
+            string strSql = "Select [Code],[CreateTime],[Mobile],[SmsContent],[SmsNum],[Remark] From [Sms_SendBill] Where [UserCode]=" + prefix + "UserCode"
+                + TimeRange(startTime, endTime, dbParams);
             if (Array.IndexOf(_queryFields, fieldName) >= 0)
             {
                 strSql += " And [" + fieldName + "] Like Concat('%'," + prefix + "FieldVal,'%')";
                 dbParams.AddParameter(prefix + "FieldVal", fieldVal);
             }
             return new DataBase().ExecuteQuery(strSql, dbParams, "Sms_SendBill", "[CreateTime] Desc,[Code] Desc", startIndex, pageSize, out count).Tables["Sms_SendBill"];
+        }
+
+        /// <summary>
+        /// 创建时间在时间段内的条件，空的一端不限
+        /// </summary>
+        /// <param name="startTime">开始时间</param>
+        /// <param name="endTime">结束时间</param>
+        /// <param name="dbParams">条件的参数加入此列表</param>
+        internal static string TimeRange(string startTime, string endTime, DbParameterInfoList dbParams)
+        {
+            string condition = "";
+            if (!string.IsNullOrEmpty(startTime))
+            {
+                condition += " And [CreateTime]>=" + DbHelper.ParameterPrefix + "StartTime";
+                dbParams.AddParameter(DbHelper.ParameterPrefix + "StartTime", startTime);
+            }
+            if (!string.IsNullOrEmpty(endTime))
+            {
+                condition += " And [CreateTime]<=" + DbHelper.ParameterPrefix + "EndTime";
+                dbParams.AddParameter(DbHelper.ParameterPrefix + "EndTime", endTime);
+            }
+            return condition;
         }
     }
 }
