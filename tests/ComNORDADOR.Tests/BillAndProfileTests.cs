@@ -195,7 +195,7 @@ namespace ComNORDADOR.Tests
             });
         }
 
-        /// <summary>A user of the test's own (李四, password pw1), so that changing it disturbs no other test.</summary>
+        /// <summary>A user of the test's own (李四, signature 【李四】, password pw1), so that changing it disturbs no other test.</summary>
         sealed class OwnUser : IDisposable
         {
             public readonly string Name = "b" + Guid.NewGuid().ToString("N").Substring(0, 12);
@@ -203,7 +203,7 @@ namespace ComNORDADOR.Tests
 
             public OwnUser()
             {
-                TestDb.Db.ExecuteNonQuery("Insert Into Sms_User(UserName,Password,RealName,Sex,State,SmsNum) Values (@u,@p,'李四','0','1',50)",
+                TestDb.Db.ExecuteNonQuery("Insert Into Sms_User(UserName,Password,RealName,Sex,State,SmsNum,SmsName) Values (@u,@p,'李四','0','1',50,'【李四】')",
                     TestDb.P("@u", Name, "@p", Security.GetMd5Data_Web("pw1")));
                 Code = Convert.ToInt32(Field("Code", "UserName", Name));
             }
@@ -255,18 +255,22 @@ namespace ComNORDADOR.Tests
             Ui.InDialog(() => Click(main, label), act);
         }
 
-        const string ProfileEdits = "txtRealName,txtMobile,txtPhone,txtQQ,txtEmail,txtAddress,txtSmsName,memRemark";
+        const string ProfileEdits = "txtRealName,txtMobile,txtPhone,txtQQ,txtEmail,txtAddress,memRemark";
 
         [Fact]
         public void OwnProfileIsSavedWithACheckedMobileAndKeptAfterSigningInAgain()
         {
-            string[] values = { "王小明", "13912345678", "010-66668888", "12345", "w@example.com", "北京路1号", "【小明】", "老客户" };
+            string[] values = { "王小明", "13912345678", "010-66668888", "12345", "w@example.com", "北京路1号", "老客户" };
             AsOwnUser((user, main) =>
             {
                 int before = Ui.Messages.Count;
                 Dialog<FrmUserInfo>(main, "lblLogonName", f =>
                 {
                     Assert.Equal("李四", Ui.Get<TextEdit>(f, "txtRealName").Text);
+                    // The signature is shown but is not the user's to change: a cleared box isn't saved.
+                    var sign = Ui.Get<TextBox>(Ui.Get<TextEdit>(f, "txtSmsName"), "Inner");
+                    Assert.Equal("【李四】|True", sign.Text + "|" + sign.ReadOnly);
+                    sign.Text = "";
                     Fill(f, ProfileEdits, values.Select(v => " " + v + " ").ToArray());
                     Ui.Get<RadioGroup>(f, "rgpSex").SelectedIndex = 1;
                     foreach (var m in new[] { "1391234567", "23912345678", "1391234567a", values[1] })
@@ -287,6 +291,8 @@ namespace ComNORDADOR.Tests
                     Assert.Equal(values, ProfileEdits.Split(',').Select(n => Ui.Get<TextEdit>(f, n).Text));
                     Assert.Equal(1, Ui.Get<RadioGroup>(f, "rgpSex").SelectedIndex);
                 });
+                Ui.Get<System.Collections.Generic.List<ToolStripButton>>(Ui.Get<BarItem>(main, "blbtnSendSms"), "Buttons")[0].PerformClick();
+                Assert.Equal("【李四】", Ui.Get<TextEdit>(Opened<FrmSmsMessageBatchSend>(), "txtSmsName").Text);
             });
         }
 

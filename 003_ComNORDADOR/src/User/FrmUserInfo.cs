@@ -88,6 +88,7 @@ namespace Com.NORDADOR.User
             AddEdit(this.txtAddress, "txtAddress", 58, 104, 375, 7);
             AddLabel("短信签名:", 12, 137);
             AddEdit(this.txtSmsName, "txtSmsName", 70, 134, 363, 8);
+            this.txtSmsName.Properties.ReadOnly = true;
             AddLabel("备注:", 12, 167);
             AddEdit(this.memRemark, "memRemark", 58, 164, 375, 9);
             this.memRemark.Size = new Size(375, 54);
@@ -180,9 +181,8 @@ namespace Com.NORDADOR.User
             _user.QQ = txtQQ.Text.Trim();
             _user.Email = txtEmail.Text.Trim();
             _user.Address = txtAddress.Text.Trim();
-            _user.SmsName = txtSmsName.Text.Trim();
             _user.Remark = memRemark.Text.Trim();
-            _user.Update("RealName,SpellName,Sex,Mobile,Phone,QQ,Email,Address,SmsName,Remark");
+            _user.Update("RealName,SpellName,Sex,Mobile,Phone,QQ,Email,Address,Remark");
 
             Cache.User.RealName = _user.RealName;
             Cache.User.SpellName = _user.SpellName;
@@ -192,7 +192,6 @@ namespace Com.NORDADOR.User
             Cache.User.QQ = _user.QQ;
             Cache.User.Email = _user.Email;
             Cache.User.Address = _user.Address;
-            Cache.User.SmsName = _user.SmsName;
             Cache.User.Remark = _user.Remark;
             return true;
         }
