@@ -9,6 +9,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Globalization;
+using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.Data;
 using DevExpress.Utils;
@@ -148,6 +149,7 @@ namespace DevExpress.XtraGrid
             RowHeadersWidth = 24;
             BackgroundColor = SystemColors.Window;
             RowTemplate.Height = 22;
+            HorizontalScrollBar.ValueChanged += (s, e) => Invalidate();
         }
 
         // Enter only posts the cell being edited; the focused row stays where it is.
@@ -163,6 +165,22 @@ namespace DevExpress.XtraGrid
             if (e.KeyCode != Keys.Enter) return base.ProcessDataGridViewKey(e);
             if (IsCurrentCellInEditMode) EndEdit();
             return true;
+        }
+
+        // Mono's DataGridView scrolls by whole columns and its scroll bar ends before the last columns (a fixed-right
+        // one among them) come into view: with the bar at its end, the columns are drawn from where the last ones fit.
+        static readonly FieldInfo FirstColumn = typeof(DataGridView).GetField("first_col_index", BindingFlags.NonPublic | BindingFlags.Instance);
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            var bar = HorizontalScrollBar;
+            if (FirstColumn != null && bar.Visible && bar.Value > bar.Maximum - bar.LargeChange && Columns.Count > 0)
+            {
+                int first = Columns.Count - 1, room = ClientSize.Width - (RowHeadersVisible ? RowHeadersWidth : 0) - (VerticalScrollBar.Visible ? VerticalScrollBar.Width : 0) - Columns[first].Width;
+                while (first > 0 && room >= Columns[first - 1].Width) room -= Columns[--first].Width;
+                FirstColumn.SetValue(this, first);
+            }
+            base.OnPaint(e);
         }
     }
 
@@ -385,6 +403,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             set
             {
                 if (value < 0 || value >= RowCount || Grid.Columns.Count == 0) return;
+                // The focused column stays, so that the grid doesn't scroll away from it.
+                if (Grid.CurrentCellAddress.X >= 0) { Grid.CurrentCell = Grid.Rows[value].Cells[Grid.CurrentCellAddress.X]; return; }
                 foreach (DataGridViewColumn c in Grid.Columns)
                     if (c.Visible) { Grid.CurrentCell = Grid.Rows[value].Cells[c.Index]; return; }
             }
@@ -717,7 +737,8 @@ namespace DevExpress.XtraGrid.Views.Grid
                     if (p.Value.Contains(pt) && p.Key.Enabled)
                     {
                         FocusedRowHandle = e.RowIndex;
-                        btn.RaiseButtonClick(this, new ButtonPressedEventArgs(p.Key));
+                        // Raised once the grid is done with this click: a handler may remove the row it was on.
+                        Grid.BeginInvoke((MethodInvoker)delegate { btn.RaiseButtonClick(this, new ButtonPressedEventArgs(p.Key)); });
                         return;
                     }
                 return;

@@ -54,7 +54,7 @@ namespace ComNORDADOR.Tests
                     .Tables[0].Rows.Cast<DataRow>().ToArray();
             }
 
-            /// <summary>Signs in and runs the body on the main window, widened to show the row buttons.</summary>
+            /// <summary>Signs in and runs the body on the main window at its designed size.</summary>
             public void Run(Action<FrmMain> body)
             {
                 Ui.Run(() =>
@@ -63,7 +63,6 @@ namespace ComNORDADOR.Tests
                     logon.Show();
                     Assert.Null(SignInTests.SignIn(logon, _name, "pw"));
                     var main = Application.OpenForms.OfType<FrmMain>().Last();
-                    main.Width = 1200;
                     Ui.Pump();
                     try { body(main); } finally { SignInTests.Dispose(main, logon); }
                 });
@@ -99,14 +98,17 @@ namespace ComNORDADOR.Tests
             foreach (var n in names.Split(',').Select((n, i) => new { n, i })) Get<Control>(f, n.n).Text = v[n.i];
         }
 
-        /// <summary>Clicks the row's button n of the given number sharing its (unbound) button cell.</summary>
+        /// <summary>Scrolls right and clicks the row's button n of the given number sharing its (unbound) button cell, which must be in view.</summary>
         static void ClickRowButton(Form f, string text, int n, int of)
         {
             var g = Grid(f);
+            Ui.ScrollRight(g);
             int col = g.Columns.Cast<DataGridViewColumn>().First(c => c.DataPropertyName == "").Index, row = RowOf(f, text);
             var cell = g.GetCellDisplayRectangle(col, row, false);
+            Assert.InRange(cell.Right, g.RowHeadersWidth + cell.Width, g.ClientSize.Width);
             int x = cell.Width * (2 * n + 1) / (2 * of), y = cell.Height / 2;
-            Ui.Call(g, "OnCellMouseClick", new DataGridViewCellMouseEventArgs(col, row, x, y, new MouseEventArgs(MouseButtons.Left, 1, cell.X + x, cell.Y + y, 0)));
+            Ui.Mouse(g, new System.Drawing.Point(cell.X + x, cell.Y + y));
+            Ui.Pump(); // the button's handler runs once the grid is done with the click
         }
 
         static void ClickBar(Form f, string item) { Get<List<ToolStripButton>>(Get<BarItem>(f, item), "Buttons")[0].PerformClick(); }
@@ -285,19 +287,19 @@ namespace ComNORDADOR.Tests
                             foreach (var n in new[] { " ", "家人", "客户" }) { Get<TextEdit>(t, "txtName").Text = n; said.Add(Click(t, Get<SimpleButton>(t, "btnAdd"))); }
                             said.Add(Click(t, null, "同学", "校友"));
                             said.Add(Click(t, null, "校友", " "));
-                            ClickRowButton(t, "家人", 0, 1);
+                            ClickRowButton(t, "客户", 0, 1); // the last row
                             said.Add(Ui.Messages.Last());
                             groups = string.Join(",", Rows(t));
                         });
                         inForm = string.Join(",", Get<ComboBox>(Get<LookUpEdit>(f, "lueTypeCode"), "Inner").Items.Cast<string>());
                     });
-                    Assert.Equal(new[] { "|甲|||||", "校友|乙|||||" }, Rows(main));
+                    Assert.Equal(new[] { "家人|甲|||||", "校友|乙|||||" }, Rows(main));
                 });
                 Assert.Equal(new[] { "分组名称不能为空！", "该分组名称已经存在！", null, null, "分组名称不能为空！", "移除后将无法恢复，确定要继续移除吗？" }, said);
-                Assert.Equal("校友,客户", groups);
+                Assert.Equal("家人,校友", groups);
                 Assert.Equal(groups, inForm);
                 Assert.Equal(groups, string.Join(",", u.Stored("Sms_CustomerType").Select(r => r["Name"])));
-                Assert.Equal("|" + b, string.Join("|", u.Stored().Select(r => r["TypeCode"])));
+                Assert.Equal(a + "|" + b, string.Join("|", u.Stored().Select(r => r["TypeCode"])));
             }
         }
 

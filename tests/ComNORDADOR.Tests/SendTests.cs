@@ -38,18 +38,10 @@ namespace ComNORDADOR.Tests
         static string Text(Form f, string name) { return Ui.Get<Control>(f, name).Text; }
         static void Set(Form f, string name, string text) { Ui.Get<Control>(f, name).Text = text; }
 
-        /// <summary>A left click (or the second click of a double-click) at a point of the control, as its window gets it.</summary>
-        static void Mouse(Control c, Point p, bool dbl = false)
-        {
-            var lp = (IntPtr)((p.Y << 16) | p.X);
-            Ui.Call(c, "WndProc", Message.Create(c.Handle, dbl ? 0x203 : 0x201, (IntPtr)1, lp));
-            Ui.Call(c, "WndProc", Message.Create(c.Handle, 0x202, IntPtr.Zero, lp));
-        }
-
         static void ClickCell(DataGridView g, string column, int row)
         {
             var r = g.GetCellDisplayRectangle(g.Columns[column].Index, row, false);
-            Mouse(g, new Point(r.X + 5, r.Y + 5));
+            Ui.Mouse(g, new Point(r.X + 5, r.Y + 5));
         }
 
         /// <summary>Runs the action on the UI loop once the condition holds.</summary>
@@ -139,7 +131,9 @@ namespace ComNORDADOR.Tests
 
                     Cache.User.SmsName = "【" + Tag + "】";
                     Set(main, "bteQuery", name);
+                    Ui.ScrollRight(Grid(main));
                     ClickCell(Grid(main), "gcnOption", 0);
+                    Ui.Pump();
                     var fromRow = Last<FrmSmsMessageBatchSend>();
                     Assert.NotSame(send, fromRow);
                     Assert.Equal(new[] { mobile, "【" + Tag + "】", "输入 10 个字，剩余 290 个字。" }, new[] { "memMobiles", "txtSmsName", "lblWordNum" }.Select(n => Text(fromRow, n)));
@@ -183,8 +177,8 @@ namespace ComNORDADOR.Tests
                             foreach (DataGridViewRow r in g.Rows) if ((string)row(r)["Name"] != "D") ClickCell(g, "gcnName", r.Index);
                             ticks();
                             var below = g.GetRowDisplayRectangle(g.Rows.Count - 1, false);
-                            Mouse(g, new Point(below.X + 100, below.Bottom + 20));
-                            Mouse(g, new Point(below.X + 100, below.Bottom + 20), true);
+                            Ui.Mouse(g, new Point(below.X + 100, below.Bottom + 20));
+                            Ui.Mouse(g, new Point(below.X + 100, below.Bottom + 20), true);
                             seen.Add("open: " + dlg.Visible);
                         }
                         finally { if (dlg.Visible) dlg.Close(); }

@@ -109,6 +109,22 @@ namespace ComNORDADOR.Tests
             while (DateTime.Now < end) { Application.DoEvents(); Thread.Sleep(10); }
         }
 
+        /// <summary>A left click (or the second click of a double-click) at a point of the control, as its window gets it.</summary>
+        public static void Mouse(Control c, System.Drawing.Point p, bool dbl = false)
+        {
+            var lp = (IntPtr)((p.Y << 16) | p.X);
+            Ui.Call(c, "WndProc", Message.Create(c.Handle, dbl ? 0x203 : 0x201, (IntPtr)1, lp));
+            Ui.Call(c, "WndProc", Message.Create(c.Handle, 0x202, IntPtr.Zero, lp));
+        }
+
+        /// <summary>Scrolls the grid to its right end with its scroll bar's right arrow, as a user does.</summary>
+        public static void ScrollRight(DataGridView g)
+        {
+            var bar = (ScrollBar)Call(g, "get_HorizontalScrollBar");
+            int before;
+            do { before = bar.Value; Mouse(bar, new System.Drawing.Point(bar.Width - 4, bar.Height / 2)); Pump(); } while (bar.Value != before);
+        }
+
         static bool _busy;
 
         static void Watch()
