@@ -65,7 +65,7 @@ namespace Com.EVMEFEN.Common
                 XmlNode node = doc.SelectSingleNode("//" + parentNode);
                 // The key is put between single quotes in the XPath literal, so a key containing
                 // an apostrophe makes the expression invalid and throws.
-                XmlElement element = (XmlElement)node.SelectSingleNode("//add[@key='" + key + "']");
+                XmlElement element = (XmlElement)node.SelectSingleNode(".//add[@key='" + key + "']");
                 // A missing key returns an empty string rather than throwing; a missing parent
                 // node makes node null and throws.
                 if (element != null)
@@ -111,7 +111,7 @@ namespace Com.EVMEFEN.Common
                 doc.XmlResolver = null;
                 doc.Load(fileName);
                 XmlNode node = doc.SelectSingleNode("//" + parentNode);
-                XmlElement element = (XmlElement)node.SelectSingleNode("//add[@key='" + key + "']");
+                XmlElement element = (XmlElement)node.SelectSingleNode(".//add[@key='" + key + "']");
                 // An existing key has its value overwritten; otherwise a new add element is
                 // appended under the parent node, so keys are never duplicated by this method.
                 if (element != null)

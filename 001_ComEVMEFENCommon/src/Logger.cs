@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Web;
+using System.Net;
 using System.Text;
 using System.Drawing.Drawing2D;
 using System.Web.SessionState;
@@ -24,42 +25,52 @@ namespace Com.EVMEFEN.Common
             SaveLog(logPath, userInfo, methodName, errInfo, ex);
         }
 
+        private static readonly object _lock = new object();
+
         private static void SaveLog(string logPath, string userInfo, string methodName, string errInfo, Exception ex)
         {
-            // CreateDirectory also creates any missing parent folders.
-            if (!Directory.Exists(logPath))
+            // One entry at a time, so two threads never open the day's file together.
+            lock (_lock)
             {
-                Directory.CreateDirectory(logPath);
-            }
-            // Only the first entry of the day writes the heading; later entries are appended below
-            // it.
-            if (!File.Exists(logPath + "\\log_" + DateTime.Now.ToString("yyyyMMdd") + ".html"))
-            {
-                StreamWriter sw = new StreamWriter(logPath + "\\log_" + DateTime.Now.ToString("yyyyMMdd") + ".html", true, Encoding.UTF8);
-                sw.WriteLine("<H2>错误日志信息</H2>");
-                sw.WriteLine("<hr style=\"color:red;\" /><br />");
-                sw.WriteLine("[" + userInfo + "]<br/>" + methodName + "--[" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "] ： <br /><span style=\"blue;\">" + errInfo + "</span><br />");
-                if (ex != null)
+                // CreateDirectory also creates any missing parent folders.
+                if (!Directory.Exists(logPath))
                 {
-                    // Only the stack trace is written, so the message must be passed in errInfo.
-                    sw.WriteLine(ex.StackTrace);
+                    Directory.CreateDirectory(logPath);
                 }
+                // Only the first entry of the day writes the heading; later entries are appended below
+                // it.
+                if (!File.Exists(logPath + "\\log_" + DateTime.Now.ToString("yyyyMMdd") + ".html"))
+                {
+                    using (StreamWriter sw = new StreamWriter(logPath + "\\log_" + DateTime.Now.ToString("yyyyMMdd") + ".html", true, Encoding.UTF8))
+                    {
+                        sw.WriteLine("<H2>错误日志信息</H2>");
+                        sw.WriteLine("<hr style=\"color:red;\" /><br />");
+                        sw.WriteLine("[" + WebUtility.HtmlEncode(userInfo) + "]<br/>" + WebUtility.HtmlEncode(methodName) + "--[" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "] ： <br /><span style=\"blue;\">" + WebUtility.HtmlEncode(errInfo) + "</span><br />");
+                        if (ex != null)
+                        {
+                            // Only the stack trace is written, so the message must be passed in errInfo.
+                            sw.WriteLine(ex.StackTrace);
+                        }
 
-                sw.WriteLine("<hr style=\"color:red;\" /><br />");
-                sw.Flush();
-                sw.Close();
-            }
-            else
-            {
-                StreamWriter sw = new StreamWriter(logPath + "\\log_" + DateTime.Now.ToString("yyyyMMdd") + ".html", true, Encoding.UTF8);
-                sw.WriteLine("[" + userInfo + "]<br/>" + methodName + "--[" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "] ： <br /><span style=\"blue;\">" + errInfo + "</span><br />");
-                if (ex != null)
-                {
-                    sw.WriteLine(ex.StackTrace);
+                        sw.WriteLine("<hr style=\"color:red;\" /><br />");
+                        sw.Flush();
+                        sw.Close();
+                    }
                 }
-                sw.WriteLine("<hr style=\"color:red;\" /><br />");
-                sw.Flush();
-                sw.Close();
+                else
+                {
+                    using (StreamWriter sw = new StreamWriter(logPath + "\\log_" + DateTime.Now.ToString("yyyyMMdd") + ".html", true, Encoding.UTF8))
+                    {
+                        sw.WriteLine("[" + WebUtility.HtmlEncode(userInfo) + "]<br/>" + WebUtility.HtmlEncode(methodName) + "--[" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "] ： <br /><span style=\"blue;\">" + WebUtility.HtmlEncode(errInfo) + "</span><br />");
+                        if (ex != null)
+                        {
+                            sw.WriteLine(ex.StackTrace);
+                        }
+                        sw.WriteLine("<hr style=\"color:red;\" /><br />");
+                        sw.Flush();
+                        sw.Close();
+                    }
+                }
             }
         }
     }

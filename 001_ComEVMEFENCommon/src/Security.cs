@@ -240,9 +240,14 @@ namespace Com.EVMEFEN.Common
             {
                 byte[] bytIn = System.Text.UTF8Encoding.UTF8.GetBytes(source);
                 MemoryStream ms = new MemoryStream();
-                mobjCryptoService.Key = GetLegalKey(key);
-                mobjCryptoService.IV = GetLegalIV(key);
-                ICryptoTransform encrypto = mobjCryptoService.CreateEncryptor();
+                ICryptoTransform encrypto;
+                // The shared algorithm object is set and read by one thread at a time.
+                lock (mobjCryptoService)
+                {
+                    mobjCryptoService.Key = GetLegalKey(key);
+                    mobjCryptoService.IV = GetLegalIV(key);
+                    encrypto = mobjCryptoService.CreateEncryptor();
+                }
 
                 CryptoStream cs = new CryptoStream(ms, encrypto, CryptoStreamMode.Write);
                 cs.Write(bytIn, 0, bytIn.Length);
@@ -280,17 +285,24 @@ namespace Com.EVMEFEN.Common
             {
                 byte[] bytIn = Convert.FromBase64String(Decrypt(source));
                 MemoryStream ms = new MemoryStream(bytIn, 0, bytIn.Length);
-                mobjCryptoService.Key = GetLegalKey(key);
-                mobjCryptoService.IV = GetLegalIV(key);
-                ICryptoTransform encrypto = mobjCryptoService.CreateDecryptor();
+                ICryptoTransform encrypto;
+                lock (mobjCryptoService)
+                {
+                    mobjCryptoService.Key = GetLegalKey(key);
+                    mobjCryptoService.IV = GetLegalIV(key);
+                    encrypto = mobjCryptoService.CreateDecryptor();
+                }
 
                 CryptoStream cs = new CryptoStream(ms, encrypto, CryptoStreamMode.Read);
-                StreamReader sr = new StreamReader(cs);
-                string val = sr.ReadToEnd();
-                sr.Close();
-                cs.Close();
+                // Closing the reader closes the crypto stream too, also when reading throws.
+                using (StreamReader sr = new StreamReader(cs))
+                {
+                    string val = sr.ReadToEnd();
+                    sr.Close();
+                    cs.Close();
 
-                return val;
+                    return val;
+                }
             }
             catch (System.Exception ex)
             {
@@ -340,7 +352,7 @@ namespace Com.EVMEFEN.Common
             try
             {
                 MD5 objMD5 = MD5.Create();
-                byte[] filePath = System.Text.Encoding.ASCII.GetBytes(info);
+                byte[] filePath = System.Text.Encoding.UTF8.GetBytes(info);
                 byte[] bytResult = objMD5.ComputeHash(filePath);
                 return bytResult;
             }

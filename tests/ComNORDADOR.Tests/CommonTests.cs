@@ -44,13 +44,25 @@ namespace ComNORDADOR.Tests
             try { back = Security.DataDecrypt(enc, "another key"); }
             catch (CryptographicException) { back = null; }
             Assert.NotEqual(text, back);
+            // Threads encrypting with other keys at the same time don't mix their keys up.
+            System.Threading.Tasks.Parallel.For(0, 400, i =>
+            {
+                string key = i % 2 == 0 ? "my own key" : "another key";
+                Assert.Equal(text + i, Security.DataDecrypt(Security.DataEncrypt(text + i, key), key));
+            });
+        }
+
+        [Fact]
+        public void Md5HashesTheUtf8BytesOfTheText()
+        {
+            Assert.Equal(MD5.Create().ComputeHash(System.Text.Encoding.UTF8.GetBytes("短信")), Security.GetMD5Data("短信"));
         }
 
         [Fact]
         public void ConfigValuesAreReadReplacedAndAdded()
         {
             string file = Path.GetTempFileName();
-            File.WriteAllText(file, "<?xml version=\"1.0\"?><configuration><appSettings><add key=\"logPath\" value=\"log\" /></appSettings></configuration>");
+            File.WriteAllText(file, "<?xml version=\"1.0\"?><configuration><other><add key=\"logPath\" value=\"x\" /></other><appSettings><add key=\"logPath\" value=\"log\" /></appSettings></configuration>");
             try
             {
                 Assert.Equal("log", ConfigManager.GetConfigValue("logPath", file));
@@ -59,7 +71,8 @@ namespace ComNORDADOR.Tests
                 Assert.Equal("log2", ConfigManager.GetConfigValue("logPath", file));
                 Assert.Equal("v", ConfigManager.GetConfigValue("newKey", file, "appSettings"));
                 Assert.Equal("", ConfigManager.GetConfigValue("missing", file));
-                Assert.Equal(2, XDocument.Load(file).Descendants("add").Count());
+                Assert.Equal("x", ConfigManager.GetConfigValue("logPath", file, "other"));
+                Assert.Equal(3, XDocument.Load(file).Descendants("add").Count());
             }
             finally { File.Delete(file); }
         }
@@ -103,6 +116,33 @@ namespace ComNORDADOR.Tests
             t.Rows[0]["Name"] = "say \"hi\"\r\nbye";
             Assert.Equal("{Total:7,Rows:[{\"Id\":\"1\",\"Name\":\"say \\\"hi\\\"bye\"},{\"Id\":\"2\",\"Name\":\"\"}]}", t.TableToJson(7));
             Assert.Equal("{Rows:[]}", t.Clone().TableToJson());
+        }
+
+        [Fact]
+        public void TableJsonEscapesQuotesBackslashesAndNewLines()
+        {
+            DataTable t = Table();
+            t.Rows[0]["Name"] = "say \"hi\"\r\nC:\\";
+            const string rows = "[{\"Id\":\"1\",\"Name\":\"say \\\"hi\\\"\\r\\nC:\\\\\"},{\"Id\":\"2\",";
+            Assert.Equal("{\"TableName\":\"t\",\"Total\":2,\"Rows\":" + rows + "\"Name\":\"\"}]}", DataBase.SerializerTable(t));
+            Assert.Equal("{\"Rows\":" + rows + "\"Name\":null}]}", DataBase.SerializerTableRows(t));
+            Assert.Equal(DataBase.SerializerTable(t), DataBaseSite.SerializerTable(t));
+            Assert.Equal(DataBase.SerializerTableRows(t), DataBaseSite.SerializerTableRows(t));
+        }
+
+        [Fact]
+        public void LogEntriesShowTheirTextAndAllAreKept()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            try
+            {
+                System.Threading.Tasks.Parallel.For(0, 40, i => Logger.Writer(dir, "<u>", "M", "<b>" + i + "</b>"));
+                string log = File.ReadAllText(Directory.GetFiles(dir).Single());
+                Assert.Contains("[&lt;u&gt;]<br/>M--[", log);
+                Assert.Equal(1, log.Split(new[] { "错误日志信息" }, StringSplitOptions.None).Length - 1);
+                for (int i = 0; i < 40; i++) Assert.Contains("&lt;b&gt;" + i + "&lt;/b&gt;", log);
+            }
+            finally { if (Directory.Exists(dir)) Directory.Delete(dir, true); }
         }
     }
 }

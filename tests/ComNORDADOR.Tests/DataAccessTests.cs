@@ -121,6 +121,14 @@ namespace ComNORDADOR.Tests
                 page = Db.ExecuteQuery("Select Name From Sms_Customer Where Remark=@m", P("@m", mark), "pg", "Name Desc", 4, 2, out total).Tables["pg"];
                 Assert.Equal(5, total);
                 Assert.Equal(new[] { "a1" }, page.Rows.Cast<DataRow>().Select(r => (string)r["Name"]));
+
+                // Without a parameter list the paging parameters are still sent.
+                string sql = "Select Name From Sms_Customer Where Remark='" + mark + "'";
+                page = Db.ExecuteQuery(sql, null, "pg", "Name", 0, 2, out total).Tables["pg"];
+                Assert.Equal(new[] { "a1", "a2" }, page.Rows.Cast<DataRow>().Select(r => (string)r["Name"]));
+                page = new DataBaseSite().ExecuteQueryCode(sql, null, "pg", "Name", 0, 2, out total, "").Tables["pg"];
+                Assert.Equal(5, total);
+                Assert.Equal(new[] { "a1", "a2" }, page.Rows.Cast<DataRow>().Select(r => (string)r["Name"]));
             }
             finally { TestDb.RemoveCustomers(mark); }
         }
@@ -152,11 +160,15 @@ namespace ComNORDADOR.Tests
         {
             string proc = "tp_" + Utils.GetNewGuidCs();
             Db.ExecuteNonQuery("Create Procedure " + proc + " (IN p INT, OUT ErrorMsg VARCHAR(256)) BEGIN "
-                + "IF p < 0 THEN SET ErrorMsg = 'p is negative'; ELSE SET ErrorMsg = ''; END IF; END");
+                + "IF p < 0 THEN SET ErrorMsg = 'p is negative'; ELSE SET ErrorMsg = ''; END IF; SELECT p; END");
             try
             {
                 Assert.Equal("true", Db.ExecuteProcedure(P("@p", 1), proc));
                 Assert.Equal("p is negative", Assert.ThrowsAny<Exception>(() => Db.ExecuteProcedure(P("@p", -1), proc)).Message);
+                // The queries return the procedure's rows, or throw the failure it reports.
+                Assert.Equal(1, Convert.ToInt32(Db.ExecuteProcedureQuery(P("@p", 1), proc).Tables[0].Rows[0][0]));
+                Assert.Equal("p is negative", Assert.ThrowsAny<Exception>(() => Db.ExecuteProcedureQuery(P("@p", -1), proc)).Message);
+                Assert.Equal("p is negative", Assert.ThrowsAny<Exception>(() => new DataBaseSite().ExecuteProcedureQueryCode(P("@p", -1), proc, "")).Message);
             }
             finally { Db.ExecuteNonQuery("Drop Procedure " + proc); }
         }
@@ -179,7 +191,11 @@ namespace ComNORDADOR.Tests
             return code;
         }
 
-        static void RemoveCorp(string code) { Db.ExecuteNonQuery("Delete From Com_CorpMap Where Code=@c", P("@c", code)); }
+        static void RemoveCorp(string code)
+        {
+            Db.ExecuteNonQuery("Delete From Com_CorpMap Where Code=@c", P("@c", code));
+            Db.ExecuteNonQuery("Delete From Com_UrlMap Where CompanyCode=@c", P("@c", code));
+        }
 
         [Fact]
         public void CompanyCodeReachesTheMappedDatabase()
@@ -187,6 +203,10 @@ namespace ComNORDADOR.Tests
             string twoDns, conn, site, code = AddCorp(out twoDns, out conn, out site);
             try
             {
+                // Requests looking the new code up at the same time all get its connection.
+                System.Threading.Tasks.Parallel.For(0, 8, i => Assert.Equal(conn, DbCorpMapConn.GetCompanyDbConnByCode(code)));
+                Db.ExecuteNonQuery("Insert Into Com_UrlMap (Url, CompanyCode) Values (@u, @c)", P("@u", twoDns, "@c", code));
+                System.Threading.Tasks.Parallel.For(0, 8, i => Assert.Equal(code, DbCorpMapConn.GetUrlMap(twoDns)));
                 Assert.Equal("corp", Db.ExecuteScalarCode("Select Name From CorpOnly", code));
                 Assert.Equal("corp", new DataBaseSite().ExecuteQueryCode("Select Name From CorpOnly", code).Tables["tbl"].Rows[0][0]);
                 Assert.Equal(conn, DbCorpMapConn.GetCompanyDbConnByCode(code));

@@ -67,7 +67,7 @@ namespace Com.EVMEFEN.Common.DataAccess
             {
                 DbProviderFactory factory = DbProviderFactories.GetFactory(DbHelper.DbProviderName);
                 DbConnection connection = factory.CreateConnection();
-                object obj = HttpContext.Current == null ? null : HttpContext.Current.Session["CompanyCode"];
+                object obj = HttpContext.Current == null || HttpContext.Current.Session == null ? null : HttpContext.Current.Session["CompanyCode"];
                 string companyCode = obj == null ? DbHelper.CompanyCode : obj.ToString();
                 connection.ConnectionString = string.IsNullOrEmpty(companyCode) ? DbHelper.DbConnectionString : DbCorpMapConn.GetCompanyDbConnByCode(companyCode);
                 return connection;
@@ -188,7 +188,7 @@ namespace Com.EVMEFEN.Common.DataAccess
                     else
                     {
                         strJSON.Append("\"")
-                            .Append(dr[dc.ColumnName].ToString())
+                            .Append(HttpUtility.JavaScriptStringEncode(dr[dc.ColumnName].ToString()))
                             .Append("\",");
                     }
                 }
@@ -227,7 +227,7 @@ namespace Com.EVMEFEN.Common.DataAccess
                     else
                     {
                         strJSON.Append("\"")
-                            .Append(dr[dc.ColumnName].ToString())
+                            .Append(HttpUtility.JavaScriptStringEncode(dr[dc.ColumnName].ToString()))
                             .Append("\",");
                     }
                 }
@@ -1020,11 +1020,10 @@ namespace Com.EVMEFEN.Common.DataAccess
             {
                 totalRecord = 0;
                 DataSet result = new DataSet();
-                if (dbParameterInfoList != null)
-                {
-                    dbParameterInfoList.AddParameter(DbHelper.ParameterPrefix + "p___rowIndex", startIndex);
-                    dbParameterInfoList.AddParameter(DbHelper.ParameterPrefix + "p___pageSize", (startIndex + pageSize));
-                }
+                if (dbParameterInfoList == null)
+                    dbParameterInfoList = new DbParameterInfoList();
+                dbParameterInfoList.AddParameter(DbHelper.ParameterPrefix + "p___rowIndex", startIndex);
+                dbParameterInfoList.AddParameter(DbHelper.ParameterPrefix + "p___pageSize", (startIndex + pageSize));
                 string strSqls = string.Format(
                     @"Select * From (Select *, ROW_NUMBER() OVER (order by {0}) as __rowIndex From ({1}) A ) A WHERE __rowIndex>{2}p___rowIndex and __rowIndex<={2}p___pageSize;
                         Select Count(*) From ({1}) A;", pageOrderField, strSql, DbHelper.ParameterPrefix);
@@ -1243,6 +1242,10 @@ namespace Com.EVMEFEN.Common.DataAccess
                     dapater.SelectCommand = dbCommand;
 
                     dapater.Fill(result);
+                    // A failure the procedure reports in ErrorMsg is thrown, as ExecuteProcedure does.
+                    string errorMsg = Convert.ToString(dbCommand.Parameters[DbHelper.ParameterPrefix + "ErrorMsg"].Value);
+                    if (!string.IsNullOrEmpty(errorMsg) && errorMsg.ToLower() != "true")
+                        throw new Exception(errorMsg);
 
                     if (dbConnection.State == ConnectionState.Open)
                     {
@@ -1305,6 +1308,10 @@ namespace Com.EVMEFEN.Common.DataAccess
                     }
 
                     dapater.Fill(result);
+                    // A failure the procedure reports in ErrorMsg is thrown, as ExecuteProcedure does.
+                    string errorMsg = Convert.ToString(dbCommand.Parameters[DbHelper.ParameterPrefix + "ErrorMsg"].Value);
+                    if (!string.IsNullOrEmpty(errorMsg) && errorMsg.ToLower() != "true")
+                        throw new Exception(errorMsg);
 
                     if (dbConnection.State == ConnectionState.Open)
                     {
@@ -2099,11 +2106,10 @@ namespace Com.EVMEFEN.Common.DataAccess
             {
                 totalRecord = 0;
                 DataSet result = new DataSet();
-                if (dbParameterInfoList != null)
-                {
-                    dbParameterInfoList.AddParameter(DbHelper.ParameterPrefix + "p___rowIndex", startIndex);
-                    dbParameterInfoList.AddParameter(DbHelper.ParameterPrefix + "p___pageSize", (startIndex + pageSize));
-                }
+                if (dbParameterInfoList == null)
+                    dbParameterInfoList = new DbParameterInfoList();
+                dbParameterInfoList.AddParameter(DbHelper.ParameterPrefix + "p___rowIndex", startIndex);
+                dbParameterInfoList.AddParameter(DbHelper.ParameterPrefix + "p___pageSize", (startIndex + pageSize));
                 string strSqls = string.Format(
                     @"Select * From (Select *, ROW_NUMBER() OVER (order by {0}) as __rowIndex From ({1}) A ) A WHERE __rowIndex>{2}p___rowIndex and __rowIndex<={2}p___pageSize;
                         Select Count(*) From ({1}) A;", pageOrderField, strSql, DbHelper.ParameterPrefix);
@@ -2322,6 +2328,10 @@ namespace Com.EVMEFEN.Common.DataAccess
                     dapater.SelectCommand = dbCommand;
 
                     dapater.Fill(result);
+                    // A failure the procedure reports in ErrorMsg is thrown, as ExecuteProcedure does.
+                    string errorMsg = Convert.ToString(dbCommand.Parameters[DbHelper.ParameterPrefix + "ErrorMsg"].Value);
+                    if (!string.IsNullOrEmpty(errorMsg) && errorMsg.ToLower() != "true")
+                        throw new Exception(errorMsg);
 
                     if (dbConnection.State == ConnectionState.Open)
                     {
@@ -2384,6 +2394,10 @@ namespace Com.EVMEFEN.Common.DataAccess
                     }
 
                     dapater.Fill(result);
+                    // A failure the procedure reports in ErrorMsg is thrown, as ExecuteProcedure does.
+                    string errorMsg = Convert.ToString(dbCommand.Parameters[DbHelper.ParameterPrefix + "ErrorMsg"].Value);
+                    if (!string.IsNullOrEmpty(errorMsg) && errorMsg.ToLower() != "true")
+                        throw new Exception(errorMsg);
 
                     if (dbConnection.State == ConnectionState.Open)
                     {
@@ -3178,11 +3192,10 @@ namespace Com.EVMEFEN.Common.DataAccess
             {
                 totalRecord = 0;
                 DataSet result = new DataSet();
-                if (dbParameterInfoList != null)
-                {
-                    dbParameterInfoList.AddParameter(DbHelper.ParameterPrefix + "p___rowIndex", startIndex);
-                    dbParameterInfoList.AddParameter(DbHelper.ParameterPrefix + "p___pageSize", (startIndex + pageSize));
-                }
+                if (dbParameterInfoList == null)
+                    dbParameterInfoList = new DbParameterInfoList();
+                dbParameterInfoList.AddParameter(DbHelper.ParameterPrefix + "p___rowIndex", startIndex);
+                dbParameterInfoList.AddParameter(DbHelper.ParameterPrefix + "p___pageSize", (startIndex + pageSize));
                 string strSqls = string.Format(
                     @"Select * From (Select *, ROW_NUMBER() OVER (order by {0}) as __rowIndex From ({1}) A ) A WHERE __rowIndex>{2}p___rowIndex and __rowIndex<={2}p___pageSize;
                         Select Count(*) From ({1}) A;", pageOrderField, strSql, DbHelper.ParameterPrefix);
@@ -3401,6 +3414,10 @@ namespace Com.EVMEFEN.Common.DataAccess
                     dapater.SelectCommand = dbCommand;
 
                     dapater.Fill(result);
+                    // A failure the procedure reports in ErrorMsg is thrown, as ExecuteProcedure does.
+                    string errorMsg = Convert.ToString(dbCommand.Parameters[DbHelper.ParameterPrefix + "ErrorMsg"].Value);
+                    if (!string.IsNullOrEmpty(errorMsg) && errorMsg.ToLower() != "true")
+                        throw new Exception(errorMsg);
 
                     if (dbConnection.State == ConnectionState.Open)
                     {
@@ -3463,6 +3480,10 @@ namespace Com.EVMEFEN.Common.DataAccess
                     }
 
                     dapater.Fill(result);
+                    // A failure the procedure reports in ErrorMsg is thrown, as ExecuteProcedure does.
+                    string errorMsg = Convert.ToString(dbCommand.Parameters[DbHelper.ParameterPrefix + "ErrorMsg"].Value);
+                    if (!string.IsNullOrEmpty(errorMsg) && errorMsg.ToLower() != "true")
+                        throw new Exception(errorMsg);
 
                     if (dbConnection.State == ConnectionState.Open)
                     {

@@ -5,6 +5,7 @@ using System.Data;
 using System.Data.Common;
 using System.Data.OleDb;
 using System.Reflection;
+using System.Web;
  
 namespace Com.EVMEFEN.Common.DataAccess
 {
@@ -147,7 +148,7 @@ namespace Com.EVMEFEN.Common.DataAccess
                     }
                     else
                     {
-                        sb.Append(@"""").Append(dr[dc.ColumnName].ToString()).Append(@""",");
+                        sb.Append(@"""").Append(HttpUtility.JavaScriptStringEncode(dr[dc.ColumnName].ToString())).Append(@""",");
                     }
                 }
                 sb.Remove(sb.Length - 1, 1);
@@ -187,7 +188,7 @@ namespace Com.EVMEFEN.Common.DataAccess
                     }
                     else
                     {
-                        sb.Append(@"""").Append(dr[dc.ColumnName].ToString()).Append(@""",");
+                        sb.Append(@"""").Append(HttpUtility.JavaScriptStringEncode(dr[dc.ColumnName].ToString())).Append(@""",");
                     }
                 }
                 sb.Remove(sb.Length - 1, 1);
@@ -1165,6 +1166,10 @@ namespace Com.EVMEFEN.Common.DataAccess
                     dbDataAdapter.SelectCommand = dbCommand;
                     //e.填充数据
                     dbDataAdapter.Fill(ds);
+                    // A failure the procedure reports in ErrorMsg is thrown, as ExecuteProcedure does.
+                    string errorMsg = Convert.ToString(dbCommand.Parameters[DbHelper.ParameterPrefix + "ErrorMsg"].Value);
+                    if (!string.IsNullOrEmpty(errorMsg) && errorMsg.ToLower() != "true")
+                        throw new Exception(errorMsg);
                     //最后.关闭并释放资源链接(如果不关闭,然后再释放链接资源,那么这样会一直保持许多打开状态的链接)
                     if (objConnection.State == ConnectionState.Open)
                     {
@@ -1224,6 +1229,10 @@ namespace Com.EVMEFEN.Common.DataAccess
                     }
                     //e.填充数据
                     dbDataAdapter.Fill(ds);
+                    // A failure the procedure reports in ErrorMsg is thrown, as ExecuteProcedure does.
+                    string errorMsg = Convert.ToString(dbCommand.Parameters[DbHelper.ParameterPrefix + "ErrorMsg"].Value);
+                    if (!string.IsNullOrEmpty(errorMsg) && errorMsg.ToLower() != "true")
+                        throw new Exception(errorMsg);
                     //最后.关闭并释放资源链接(如果不关闭,然后再释放链接资源,那么这样会一直保持许多打开状态的链接)
                     if (objConnection.State == ConnectionState.Open)
                     {
@@ -1264,11 +1273,10 @@ namespace Com.EVMEFEN.Common.DataAccess
                 totalRecord = 0;
                 DataSet ds = new DataSet();             
 
-                if (dbParameterInfoList != null)
-                {
-                    dbParameterInfoList.AddParameter(DbHelper.ParameterPrefix + "p___rowIndex", startIndex);
-                    dbParameterInfoList.AddParameter(DbHelper.ParameterPrefix + "p___pageSize", startIndex + pageSize);
-                }
+                if (dbParameterInfoList == null)
+                    dbParameterInfoList = new DbParameterInfoList();
+                dbParameterInfoList.AddParameter(DbHelper.ParameterPrefix + "p___rowIndex", startIndex);
+                dbParameterInfoList.AddParameter(DbHelper.ParameterPrefix + "p___pageSize", startIndex + pageSize);
 
                 string strSqlPagger = string.Format(
                     @"Select * From (Select *, ROW_NUMBER() OVER (order by {0}) as __rowIndex From ({1}) A ) A WHERE __rowIndex>{2}p___rowIndex and __rowIndex<={2}p___pageSize;

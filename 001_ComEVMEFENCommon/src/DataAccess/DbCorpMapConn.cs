@@ -1,20 +1,21 @@
 using System;
 using System.Data;
 using System.Collections.Generic;
+using System.Collections.Concurrent;
 
 namespace Com.EVMEFEN.Common.DataAccess
 {
     /// <summary>
-    /// Caches Com_CorpMap rows in static dictionaries shared by the process. Entries are only
+    /// Caches Com_CorpMap rows in static dictionaries shared by the process's threads. Entries are only
     /// added, never refreshed or removed, so table changes are not seen until the process restarts.
     /// </summary>
     public static class DbCorpMapConn
     {
-        private static Dictionary<string, string> _dictCompanyCodeAndDbConn = new Dictionary<string, string>();
-        private static Dictionary<string, string> _dictCompanyCodeAndDbConnSite = new Dictionary<string, string>();
-        private static Dictionary<string, string> _dictCompanyCodeAndArea = new Dictionary<string, string>();
-        private static Dictionary<string, string> _dictCompanyTwoDnsAndCode = new Dictionary<string, string>();
-        private static Dictionary<string, string> _dictUrlMap = new Dictionary<string, string>();
+        private static ConcurrentDictionary<string, string> _dictCompanyCodeAndDbConn = new ConcurrentDictionary<string, string>();
+        private static ConcurrentDictionary<string, string> _dictCompanyCodeAndDbConnSite = new ConcurrentDictionary<string, string>();
+        private static ConcurrentDictionary<string, string> _dictCompanyCodeAndArea = new ConcurrentDictionary<string, string>();
+        private static ConcurrentDictionary<string, string> _dictCompanyTwoDnsAndCode = new ConcurrentDictionary<string, string>();
+        private static ConcurrentDictionary<string, string> _dictUrlMap = new ConcurrentDictionary<string, string>();
 
         /// <summary>
         /// 通过 CompanyCode 获取企业对应的数据库连接
@@ -42,12 +43,12 @@ namespace Com.EVMEFEN.Common.DataAccess
                     // Unknown codes are not cached, so each later call queries again.
                     return string.Empty;
                 }
-                _dictCompanyCodeAndDbConn.Add(code, dt.Rows[0]["DbConn"].ToString());
-                _dictCompanyCodeAndDbConnSite.Add(code, dt.Rows[0]["DbConnSite"].ToString());
-                _dictCompanyCodeAndArea.Add(code, dt.Rows[0]["Area"].ToString());
-                // Add throws ArgumentException if this TwoDns is already mapped, for example when
-                // two codes share one TwoDns value.
-                _dictCompanyTwoDnsAndCode.Add(dt.Rows[0]["TwoDns"].ToString(), code);
+                _dictCompanyCodeAndDbConn.TryAdd(code, dt.Rows[0]["DbConn"].ToString());
+                _dictCompanyCodeAndDbConnSite.TryAdd(code, dt.Rows[0]["DbConnSite"].ToString());
+                _dictCompanyCodeAndArea.TryAdd(code, dt.Rows[0]["Area"].ToString());
+                // TryAdd keeps what is there: a request that looked the same code up at the same time,
+                // or an earlier code with this TwoDns value.
+                _dictCompanyTwoDnsAndCode.TryAdd(dt.Rows[0]["TwoDns"].ToString(), code);
                 return code;
             }
         }
@@ -74,12 +75,12 @@ namespace Com.EVMEFEN.Common.DataAccess
                 }
 
                 string code = dt.Rows[0]["Code"].ToString();
-                // Add throws ArgumentException if this code was cached earlier through a different
-                // TwoDns value.
-                _dictCompanyCodeAndDbConn.Add(code, dt.Rows[0]["DbConn"].ToString());
-                _dictCompanyCodeAndDbConnSite.Add(code, dt.Rows[0]["DbConnSite"].ToString());
-                _dictCompanyCodeAndArea.Add(code, dt.Rows[0]["Area"].ToString());
-                _dictCompanyTwoDnsAndCode.Add(twoDns, code);
+                // TryAdd keeps the entries of a code cached earlier, or by a request running at the
+                // same time.
+                _dictCompanyCodeAndDbConn.TryAdd(code, dt.Rows[0]["DbConn"].ToString());
+                _dictCompanyCodeAndDbConnSite.TryAdd(code, dt.Rows[0]["DbConnSite"].ToString());
+                _dictCompanyCodeAndArea.TryAdd(code, dt.Rows[0]["Area"].ToString());
+                _dictCompanyTwoDnsAndCode.TryAdd(twoDns, code);
                 return code;
             }
         }
@@ -212,7 +213,7 @@ namespace Com.EVMEFEN.Common.DataAccess
                     return string.Empty;
                 }
 
-                _dictUrlMap.Add(url, Convert.ToString(val));
+                _dictUrlMap.TryAdd(url, Convert.ToString(val));
                 return _dictUrlMap[url];
             }
         }
