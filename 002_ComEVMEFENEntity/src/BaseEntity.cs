@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Reflection;
 using Com.EVMEFEN.Common;
 using Com.EVMEFEN.Common.DataAccess;
@@ -1752,7 +1753,8 @@ namespace Com.EVMEFEN.Entity
 
         public static T DeserializerRow<T>(string jsonString) where T : class
         {
-            jsonString = jsonString.Replace("Rows:[", "").Replace("]", "");
+            Match rows = Regex.Match(jsonString, "\"?Rows\"?:\\[(.*)\\]", RegexOptions.Singleline);
+            if (rows.Success) jsonString = rows.Groups[1].Value;
             return JsonExtends.FromJson<T>(jsonString);
         }
         #endregion

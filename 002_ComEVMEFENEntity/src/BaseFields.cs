@@ -10,8 +10,8 @@ namespace Com.EVMEFEN.Entity
     public abstract class BaseFields : IEnumerator<Field>, IEnumerable<Field>
     {
         /// <summary>
-        /// The class is its own enumerator, so one cursor serves every loop over this instance. -1
-        /// means before the first field.
+        /// Cursor of the class's own IEnumerator members. -1 means before the first field. Loops
+        /// get their own cursor from GetEnumerator.
         /// </summary>
         int _index = -1;
 
@@ -64,7 +64,7 @@ namespace Com.EVMEFEN.Entity
         }
 
         /// <summary>
-        /// Does nothing, so ending a foreach leaves the cursor where it stopped.
+        /// Does nothing, so the cursor stays where it stopped.
         /// </summary>
         public void Dispose()
         {
@@ -102,9 +102,8 @@ namespace Com.EVMEFEN.Entity
         /// <returns></returns>
         public IEnumerator<Field> GetEnumerator()
         {
-            // Rewinds the shared cursor to before the first field and returns this same instance.
-            this._index = -1;
-            return this;
+            // A new cursor over Fields each call, so nested or repeated loops don't share one.
+            return ((IEnumerable<Field>)this.Fields).GetEnumerator();
         }
 
         /// <summary>
@@ -113,8 +112,7 @@ namespace Com.EVMEFEN.Entity
         /// <returns> IEnumerator,一个可用于循环访问集合的 System.Collections.IEnumerator 对象。</returns>
         IEnumerator IEnumerable.GetEnumerator()
         {
-            this._index = -1;
-            return this;
+            return this.Fields.GetEnumerator();
         }
 
         #endregion 用于迭代器

@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.Serialization;
 using System.Text;
+using System.Text.RegularExpressions;
+using System.Web;
 using System.Data;
 
 using Com.EVMEFEN.Common;
@@ -207,7 +209,7 @@ namespace Com.EVMEFEN.Entity
             {
                 stringBuilder.Append(" [").Append(tmpString).Append("],");
             }
-            stringBuilder.Remove(stringBuilder.Length - 1, 1);
+            if (stringBuilder.Length > 0) stringBuilder.Remove(stringBuilder.Length - 1, 1);
             return stringBuilder.ToString();
         }
 
@@ -336,6 +338,7 @@ namespace Com.EVMEFEN.Entity
             get
             {
                 DataRow rw = Rows.Find(code);
+                if (rw == null) return null;
 
                 //根据行获得实体
                 TEntity entity = GetEntityInstance();
@@ -378,7 +381,8 @@ namespace Com.EVMEFEN.Entity
                 {
                     if (Columns[pk].DataType.ToString().ToLower() == "system.int32")
                     {
-                        dr[pk] = Rows.Count + 1;
+                        object max = Compute("Max([" + pk + "])", "");
+                        dr[pk] = (max == DBNull.Value ? 0 : Convert.ToInt32(max)) + 1;
                     }
                     else
                     {
@@ -522,8 +526,8 @@ namespace Com.EVMEFEN.Entity
         /// <returns></returns>
         public IEnumerator<TEntity> GetEnumerator()
         {
-            _index = -1;
-            return this;
+            // Each loop gets its own position, so nested or repeated loops don't share _index.
+            for (int i = 0; i < Rows.Count; i++) yield return this[i];
         }
 
         /// <summary>
@@ -532,8 +536,7 @@ namespace Com.EVMEFEN.Entity
         /// <returns></returns>
         IEnumerator IEnumerable.GetEnumerator()
         {
-            _index = -1;
-            return this;
+            return GetEnumerator();
         }
         #region Json相关
         /// <summary>
@@ -633,7 +636,8 @@ namespace Com.EVMEFEN.Entity
         /// <param name="jsonString"></param>
         public void DeserializerRow(string jsonString)
         {
-            jsonString = jsonString.Replace("Rows:", "");
+            Match rows = Regex.Match(jsonString, "\"?Rows\"?:(\\[.*\\])", RegexOptions.Singleline);
+            if (rows.Success) jsonString = rows.Groups[1].Value;
             TEntity[] entitys = jsonString.FromJson<TEntity[]>();
             foreach (TEntity entity in entitys)
             {
@@ -662,7 +666,7 @@ namespace Com.EVMEFEN.Entity
                     }
                     else
                     {
-                        stringBuilder.Append("\"").Append(row[col.ColumnName].ToString()).Append("\",");
+                        stringBuilder.Append("\"").Append(HttpUtility.JavaScriptStringEncode(row[col.ColumnName].ToString())).Append("\",");
                     }
 
                 }
@@ -1276,7 +1280,6 @@ namespace Com.EVMEFEN.Entity
                     }
 
                 }
-                AcceptChanges();
                 return update_param;
             }
             catch (Exception ex)
@@ -1294,6 +1297,8 @@ namespace Com.EVMEFEN.Entity
             try
             {
                 int result = new DataBase().ExecuteNonQueryTran(SaveToSql());
+                // Accepted only once the statements have run, so a failed save keeps the pending rows.
+                AcceptChanges();
                 return result;
             }
             catch (Exception ex)

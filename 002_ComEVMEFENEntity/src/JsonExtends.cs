@@ -258,13 +258,14 @@ namespace Com.EVMEFEN.Entity
             foreach (DataColumn column in dataRow.Table.Columns)
             {
                 // DBNull and null both become an empty string. Line breaks are removed rather than
-                // escaped, and double quotes get a backslash. Every value, numbers included, is
-                // written as a JSON string.
+                // escaped, and backslashes and double quotes get a backslash. Every value, numbers
+                // included, is written as a JSON string.
                 var value = (dataRow[column] != DBNull.Value && dataRow[column] != null)
                           ? dataRow[column].ToString()
                                  .Replace("\r\n", "")
                                  .Replace("\r", "")
                                  .Replace("\n", "")
+                                 .Replace("\\", "\\\\")
                                  .Replace("\"", "\\\"")
                           : "";
                 jsonBuilder.Append(string.Format("\"{0}\":\"{1}\",", column.ColumnName, value));
@@ -294,6 +295,7 @@ namespace Com.EVMEFEN.Entity
                                  .Replace("\r\n", "")
                                  .Replace("\r", "")
                                  .Replace("\n", "")
+                                 .Replace("\\", "\\\\")
                                  .Replace("\"", "\\\"")
                           : "";
 
@@ -301,8 +303,8 @@ namespace Com.EVMEFEN.Entity
                 switch (dataType)
                 {
                     case "Decimal":
-                    case "Int":
-                    case "Float":
+                    case "Int32":
+                    case "Single":
                     case "Double":
                         // Empty becomes "0". Otherwise at most four decimals are kept and trailing
                         // zeros are cut: 12.50000 gives 12.5 and 3.14159 gives 3.1416. The result

@@ -160,5 +160,77 @@ namespace ComNORDADOR.Tests
             }
             finally { TestDb.RemoveCustomers(mark); }
         }
+
+        [Fact]
+        public void ListSaveThatFailsKeepsThePendingRows()
+        {
+            string mark = Utils.GetNewGuidCs(), other = Utils.GetNewGuidCs();
+            string taken = TestDb.AddCustomers(other, "o1")[0];
+            TestDb.AddCustomers(mark, "s1");
+            try
+            {
+                var list = QueryList(mark);
+                list.SetValue(0, "Name", "s1 changed");
+                DataRow added = list.NewRow();
+                added["Code"] = taken;
+                added["Name"] = "s2";
+                added["Remark"] = mark;
+                added["TypeCode"] = 1;
+                list.Rows.Add(added);
+
+                Assert.ThrowsAny<Exception>(() => list.Save());
+                added["Code"] = Utils.GetNewGuidCs();
+                Assert.Equal(2, list.Save());
+                Assert.Null(list.GetChanges());
+                Assert.Equal(new[] { "s1 changed", "s2" }, TestDb.NamesOf(mark));
+            }
+            finally { TestDb.RemoveCustomers(mark); TestDb.RemoveCustomers(other); }
+        }
+
+        [Fact]
+        public void NestedLoopsOverFieldsAndListsSeeEveryItem()
+        {
+            BaseFields fields = new Sms_Customer().BaseFields;
+            Assert.Equal(fields.Fields.Length * fields.Fields.Length, fields.SelectMany(f => fields).Count());
+            var list = new EntityList<Sms_Customer>(true);
+            list.AddEntity(new Sms_Customer { Code = "a" });
+            list.AddEntity(new Sms_Customer { Code = "b" });
+            Assert.Equal(4, list.SelectMany(e => list).Count());
+        }
+
+        [Fact]
+        public void AddedEntitiesWithoutAnIntKeyGetAnUnusedOne()
+        {
+            var list = new EntityList<Sms_CustomerType>(true);
+            for (int i = 0; i < 3; i++) list.AddEntity(new Sms_CustomerType { Name = "t" + i });
+            list.RemoveEntity(2);
+            list.AddEntity(new Sms_CustomerType { Name = "t3" });
+            Assert.Equal(new[] { 1, 3, 4 }, list.GetEntitys().Select(e => e.Code));
+        }
+
+        [Fact]
+        public void SerializedJsonIsReadBackByDeserializerRow()
+        {
+            var c = new Sms_Customer { Code = "c1", Name = "a]b", TypeCode = 3 };
+            var back = BaseEntity.DeserializerRow<Sms_Customer>(c.Serializer());
+            Assert.Equal(new object[] { "c1", "a]b", 3 }, new object[] { back.Code, back.Name, back.TypeCode });
+
+            var list = new EntityList<Sms_Customer>(true);
+            list.AddEntity(c);
+            var copy = new EntityList<Sms_Customer>(true);
+            copy.DeserializerRow(list.SerializerRows());
+            Assert.Equal("a]b", copy.GetEntitys().Single().Name);
+        }
+
+        [Fact]
+        public void CellJsonEscapesBackslashesQuotesAndLineBreaks()
+        {
+            var list = new EntityList<Sms_Customer>(true);
+            list.AddEntity(new Sms_Customer { Code = "c1", Name = @"C:\dir\", Remark = "say \"hi\"\nbye" });
+            Assert.Contains(@"""Name"":""C:\\dir\\""", list.Rows[0].RowToJson());
+            string table = list.SerializerTable();
+            Assert.Contains(@"""Name"":""C:\\dir\\""", table);
+            Assert.Contains(@"""Remark"":""say \""hi\""\nbye""", table);
+        }
     }
 }
