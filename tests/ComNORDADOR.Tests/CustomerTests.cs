@@ -218,7 +218,8 @@ namespace ComNORDADOR.Tests
                 int a = u.Group("朋友"), b = u.Group("同学");
                 string code = u.Customer(a, "王五", "WW", "13900000001", "020-1", "020-2", "旧公司", "JGS", "旧备注");
                 Db("Update Sms_Customer Set Sex='1',QQ='10001',Email='w@x.cn',Address='广州',Birthday='03-15',BirthdayFlag='1' Where Code=@c", "@c", code);
-                u.Customer(a, "赵六");
+                // A birthday picked in a leap year is stored as 02-29.
+                Db("Update Sms_Customer Set Birthday='02-29' Where Code=@c", "@c", u.Customer(a, "赵六"));
                 var created = u.Stored()[0]["CreateTime"];
                 string shown = null, byButton = null;
                 const string fields = "txtName,txtMobile,txtPhone,txtQQ,txtFax,dteBirthday,txtEmail,txtAddress,txtCorpName,memRemark";
@@ -235,10 +236,10 @@ namespace ComNORDADOR.Tests
                         Click(f);
                     });
                     Assert.Equal(new[] { "朋友|赵六|||||", "同学|王小五||020-9|020-8|新公司|新备注" }, Rows(main));
-                    Ui.InDialog<FrmCustomerDetails>(() => ClickRowButton(main, "赵六", 1, 3), f => byButton = Get<TextEdit>(f, "txtName").Text);
+                    Ui.InDialog<FrmCustomerDetails>(() => ClickRowButton(main, "赵六", 1, 3), f => byButton = Texts(f, "txtName,dteBirthday"));
                 });
                 Assert.Equal("修改客户|1|True|朋友|王五|13900000001|020-1|10001|020-2|03-15|w@x.cn|广州|旧公司|旧备注", shown);
-                Assert.Equal("赵六", byButton);
+                Assert.Equal("赵六|02-29", byButton);
                 Assert.Equal(created + "|" + b + "|王小五|WXW|0||020-9|20002|020-8|12-01|0|v@x.cn|深圳|新公司|XGS|新备注",
                     Of(u.Stored()[0], "CreateTime,TypeCode,Name,SpellName,Sex,Mobile,Phone,QQ,Fax,Birthday,BirthdayFlag,Email,Address,CorpName,CorpSpellName,Remark"));
             }

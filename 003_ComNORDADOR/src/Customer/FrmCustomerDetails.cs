@@ -597,9 +597,9 @@ namespace Com.NORDADOR.Customer
                 if (!string.IsNullOrEmpty(_customer.Birthday))
                 {
                     // Birthday is stored as month-day only, matching the "MM-dd" format of the
-                    // editor, so a fixed year is prefixed just to make it parse. The year is never
-                    // shown or saved.
-                    dteBirthday.EditValue = Convert.ToDateTime("2013-" + _customer.Birthday);
+                    // editor, so a fixed leap year is prefixed just to make it parse, 02-29 too.
+                    // The year is never shown or saved.
+                    dteBirthday.EditValue = Convert.ToDateTime("2012-" + _customer.Birthday);
                 }
 
                 chkBirthdayFlag.Checked = _customer.BirthdayFlag == "1" ? true : false;
