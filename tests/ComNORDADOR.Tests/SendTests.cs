@@ -137,6 +137,11 @@ namespace ComNORDADOR.Tests
                     var fromRow = Last<FrmSmsMessageBatchSend>();
                     Assert.NotSame(send, fromRow);
                     Assert.Equal(new[] { mobile, "【" + Tag + "】", "输入 10 个字，剩余 290 个字。" }, new[] { "memMobiles", "txtSmsName", "lblWordNum" }.Select(n => Text(fromRow, n)));
+
+                    // An account without a signature sends without one.
+                    Cache.User.SmsName = null;
+                    Click(main, "blbtnSendSms");
+                    Assert.Equal(new[] { "", "输入 0 个字，剩余 300 个字。" }, new[] { "txtSmsName", "lblWordNum" }.Select(n => Text(Last<FrmSmsMessageBatchSend>(), n)));
                 });
             }
             finally { TestDb.RemoveCustomers(mark); }

@@ -95,7 +95,7 @@ namespace Com.NORDADOR.Sms
             memMobiles.Text = SendMobiles;
             txtSmsName.Text = Global.Cache.User.SmsName;
             // The signature length is read once at load, so later counts use this value.
-            _smsNameLen = Global.Cache.User.SmsName.Length;
+            _smsNameLen = txtSmsName.Text.Length;
             CalculateSmsLen();
 
             // These handlers are attached here, not in InitializeComponent.
