@@ -825,6 +825,8 @@ namespace Com.NORDADOR
         /// </summary>
         private void QueryFilterCustomer()
         {
+            // No view exists until a customer load has succeeded, so there is nothing to filter.
+            if (_dvCustomer == null) return;
             string strQueryString = bteQuery.Text.Trim();
             // Text that is empty or only spaces clears the filter, so every customer shows again.
             if (string.IsNullOrEmpty(strQueryString))

@@ -783,7 +783,10 @@ namespace Com.NORDADOR.Customer
 
         private void lblTypeCode_Click(object sender, EventArgs e)
         {
-            new FrmCustomerType().ShowDialog(this);
+            using (FrmCustomerType frmType = new FrmCustomerType())
+            {
+                frmType.ShowDialog(this);
+            }
             // The data source is assigned again after the group dialog closes, so groups added
             // there can appear in the lookup.
             lueTypeCode.Properties.DataSource = Cache.TblCustomerType;

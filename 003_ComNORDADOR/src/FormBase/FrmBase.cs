@@ -32,6 +32,11 @@ namespace Com.NORDADOR.FormBase
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                // A mask still assigned is closed and disposed with the form that owns it.
+                WdfMask = null;
+            }
             base.Dispose(disposing);
         }
 

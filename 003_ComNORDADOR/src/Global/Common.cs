@@ -301,14 +301,16 @@ namespace Com.NORDADOR.Global
         /// <param name="filename">d:\upgrade\xxx.txt</param>
         public static bool DownloadFile(string url, string filename)
         {
+            HttpWebResponse WebResponseObject = null;
+            Stream responseStreamObject = null, stream = null;
             try
             {
                 HttpWebRequest WebRequestObject = (HttpWebRequest)WebRequest.Create(url);
-                HttpWebResponse WebResponseObject = (HttpWebResponse)WebRequestObject.GetResponse();
+                WebResponseObject = (HttpWebResponse)WebRequestObject.GetResponse();
                 long totalBytes = WebResponseObject.ContentLength;
                 string sumLength = (totalBytes / 1024.00 / 1024.00).ToString("0.##");
-                Stream responseStreamObject = WebResponseObject.GetResponseStream();
-                Stream stream = new FileStream(filename, FileMode.Create);
+                responseStreamObject = WebResponseObject.GetResponseStream();
+                stream = new FileStream(filename, FileMode.Create);
                 long totalDownloadedByte = 0;
                 byte[] by = new byte[1024];
                 int osize = responseStreamObject.Read(by, 0, (int)by.Length);
@@ -327,6 +329,13 @@ namespace Com.NORDADOR.Global
             catch (Exception ex)
             {
                 throw ex;
+            }
+            finally
+            {
+                // Closed on failure too, so the file is not left locked nor the connection held.
+                if (stream != null) stream.Close();
+                if (responseStreamObject != null) responseStreamObject.Close();
+                if (WebResponseObject != null) WebResponseObject.Close();
             }
         }
     }

@@ -31,7 +31,8 @@ namespace Com.NORDADOR.Global
                 HSSFSheet sheet = (HSSFSheet)hssfworkbook.GetSheetAt(sheetIndex);
                 System.Collections.IEnumerator rows = sheet.GetRowEnumerator();
 
-                rows.MoveNext();
+                // A sheet without rows gives an empty table.
+                if (!rows.MoveNext()) return dt;
                 HSSFRow headerRow = (HSSFRow)rows.Current;
                 int end = 0;
                 int i = 0;
