@@ -1,6 +1,6 @@
 // Stand-in for the DevExpress WinForms controls the forms use: BarManager with its bars and large
 // button items, shown as a WinForms ToolStrip inside the bar dock control on the side the bar names.
-// Written from the callers in 003_ComNORDADOR on top of System.Windows.Forms.
+// Written from the callers in ComNORDADOR on top of System.Windows.Forms.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

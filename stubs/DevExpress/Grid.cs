@@ -1,6 +1,6 @@
 // Stand-in for the DevExpress WinForms controls the forms use: GridControl with GridView, its columns,
 // sort/group info, summaries and format conditions. GridControl hosts a WinForms DataGridView that the
-// GridView binds and drives. Written from the callers in 003_ComNORDADOR.
+// GridView binds and drives. Written from the callers in ComNORDADOR.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,6 +1,6 @@
 // Stand-in for the DevExpress WinForms controls the forms use: editor settings ("repository items")
 // shared by the stand-alone editors and the grid cells, plus the editor buttons, items and enums.
-// Written from the callers in 003_ComNORDADOR on top of System.Windows.Forms.
+// Written from the callers in ComNORDADOR on top of System.Windows.Forms.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 // Stand-in for the DevExpress WinForms controls the forms use: XtraTabControl and XtraTabPage,
-// built on the WinForms TabControl. Written from the callers in 003_ComNORDADOR.
+// built on the WinForms TabControl. Written from the callers in ComNORDADOR.
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;

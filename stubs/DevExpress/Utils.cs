@@ -1,6 +1,6 @@
 // Stand-in for the DevExpress WinForms controls the forms use: appearance and format holders,
 // image collection, tooltips, the wait dialog, look-and-feel and the Data enums.
-// Written from the callers in 003_ComNORDADOR on top of System.Windows.Forms.
+// Written from the callers in ComNORDADOR on top of System.Windows.Forms.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,5 +1,5 @@
 /* Stand-in for Windows kernel32's GetPrivateProfileString / WritePrivateProfileString (INI files),
- * which ConfigManager (001_ComEVMEFENCommon) imports via [DllImport("kernel32")]. Built as
+ * which ConfigManager (ComEVMEFENCommon) imports via [DllImport("kernel32")]. Built as
  * libkernel32.so beside the program by kernel32.targets, so Mono finds it. Strings are UTF-8 (Mono's
  * default marshalling); sizes and return counts are in bytes, as for the Windows "A" functions.
  * Rules: [section] and key=value matched case-insensitively (ASCII), whitespace around names and
