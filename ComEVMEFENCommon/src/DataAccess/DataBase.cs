@@ -828,9 +828,9 @@ namespace Com.EVMEFEN.Common.DataAccess
                 {
                     DbCommand dbCommand = dbConnection.CreateCommand();
                     dbCommand.CommandText = strSql;
-                    DbDataAdapter dapater = GetDbDataAdapter();
-                    dapater.SelectCommand = dbCommand;
-                    dapater.Fill(result, tableName);
+                    DbDataAdapter dbDataAdapter = GetDbDataAdapter();
+                    dbDataAdapter.SelectCommand = dbCommand;
+                    dbDataAdapter.Fill(result, tableName);
                     if (dbConnection.State == ConnectionState.Open)
                     {
                         dbConnection.Close();
@@ -865,9 +865,9 @@ namespace Com.EVMEFEN.Common.DataAccess
                     {
                         dbCommand.Parameters.AddRange(dbParameterInfoList.ToDbParameters());
                     }
-                    DbDataAdapter dapater = GetDbDataAdapter();
-                    dapater.SelectCommand = dbCommand;
-                    dapater.Fill(result, tableName);
+                    DbDataAdapter dbDataAdapter = GetDbDataAdapter();
+                    dbDataAdapter.SelectCommand = dbCommand;
+                    dbDataAdapter.Fill(result, tableName);
 
                     if (dbConnection.State == ConnectionState.Open)
                     {
@@ -898,21 +898,21 @@ namespace Com.EVMEFEN.Common.DataAccess
                 {
                     DbCommand dbCommand = dbConnection.CreateCommand();
                     dbCommand.CommandText = strSqls;
-                    DbDataAdapter dapater = GetDbDataAdapter();
-                    dapater.SelectCommand = dbCommand;
+                    DbDataAdapter dbDataAdapter = GetDbDataAdapter();
+                    dbDataAdapter.SelectCommand = dbCommand;
                     for (int i = 0; i < mappingTableNames.Length; i++)
                     {
                         if (i == 0)
                         {
-                            dapater.TableMappings.Add("Table", mappingTableNames[i]);
+                            dbDataAdapter.TableMappings.Add("Table", mappingTableNames[i]);
                         }
                         else
                         {
-                            dapater.TableMappings.Add("Table" + i, mappingTableNames[i]);
+                            dbDataAdapter.TableMappings.Add("Table" + i, mappingTableNames[i]);
                         }
                     }
 
-                    dapater.Fill(result);
+                    dbDataAdapter.Fill(result);
 
                     if (dbConnection.State == ConnectionState.Open)
                     {
@@ -948,21 +948,21 @@ namespace Com.EVMEFEN.Common.DataAccess
                     {
                         dbCommand.Parameters.AddRange(dbParameterInfoList.ToDbParameters());
                     }
-                    DbDataAdapter dapater = GetDbDataAdapter();
-                    dapater.SelectCommand = dbCommand;
+                    DbDataAdapter dbDataAdapter = GetDbDataAdapter();
+                    dbDataAdapter.SelectCommand = dbCommand;
                     for (int i = 0; i < mappingTableNames.Length; i++)
                     {
                         if (i == 0)
                         {
-                            dapater.TableMappings.Add("Table", mappingTableNames[i]);
+                            dbDataAdapter.TableMappings.Add("Table", mappingTableNames[i]);
                         }
                         else
                         {
-                            dapater.TableMappings.Add("Table" + i, mappingTableNames[i]);
+                            dbDataAdapter.TableMappings.Add("Table" + i, mappingTableNames[i]);
                         }
                     }
 
-                    dapater.Fill(result);
+                    dbDataAdapter.Fill(result);
 
                     if (dbConnection.State == ConnectionState.Open)
                     {
@@ -1037,14 +1037,14 @@ namespace Com.EVMEFEN.Common.DataAccess
                         dbCommand.Parameters.AddRange(dbParameterInfoList.ToDbParameters());
                     }
 
-                    DbDataAdapter dapater = GetDbDataAdapter();
+                    DbDataAdapter dbDataAdapter = GetDbDataAdapter();
 
-                    dapater.SelectCommand = dbCommand;
+                    dbDataAdapter.SelectCommand = dbCommand;
 
-                    dapater.TableMappings.Add("Table", tableName);
-                    dapater.TableMappings.Add("Table1", "sys_tblTotalPagging");
+                    dbDataAdapter.TableMappings.Add("Table", tableName);
+                    dbDataAdapter.TableMappings.Add("Table1", "sys_tblTotalPagging");
 
-                    dapater.Fill(result);
+                    dbDataAdapter.Fill(result);
 
 
                     if (dbConnection.State == ConnectionState.Open)
@@ -1238,10 +1238,10 @@ namespace Com.EVMEFEN.Common.DataAccess
                         dbCommand.Parameters.AddRange(dbParameterInfoList.ToDbParameters());
                     }
 
-                    DbDataAdapter dapater = GetDbDataAdapter();
-                    dapater.SelectCommand = dbCommand;
+                    DbDataAdapter dbDataAdapter = GetDbDataAdapter();
+                    dbDataAdapter.SelectCommand = dbCommand;
 
-                    dapater.Fill(result);
+                    dbDataAdapter.Fill(result);
                     // A failure the procedure reports in ErrorMsg is thrown, as ExecuteProcedure does.
                     string errorMsg = Convert.ToString(dbCommand.Parameters[DbHelper.ParameterPrefix + "ErrorMsg"].Value);
                     if (!string.IsNullOrEmpty(errorMsg) && errorMsg.ToLower() != "true")
@@ -1289,25 +1289,25 @@ namespace Com.EVMEFEN.Common.DataAccess
                     {
                         dbCommand.Parameters.AddRange(dbParameterInfoList.ToDbParameters());
                     }
-                    DbDataAdapter dapater = GetDbDataAdapter();
+                    DbDataAdapter dbDataAdapter = GetDbDataAdapter();
 
-                    dapater.SelectCommand = dbCommand;
+                    dbDataAdapter.SelectCommand = dbCommand;
 
-                    dapater.SelectCommand = dbCommand;
+                    dbDataAdapter.SelectCommand = dbCommand;
 
                     for (int i = 0; i < mappingTableNames.Length; i++)
                     {
                         if (i == 0)
                         {
-                            dapater.TableMappings.Add("Table", mappingTableNames[i]);
+                            dbDataAdapter.TableMappings.Add("Table", mappingTableNames[i]);
                         }
                         else
                         {
-                            dapater.TableMappings.Add("Table" + i, mappingTableNames[i]);
+                            dbDataAdapter.TableMappings.Add("Table" + i, mappingTableNames[i]);
                         }
                     }
 
-                    dapater.Fill(result);
+                    dbDataAdapter.Fill(result);
                     // A failure the procedure reports in ErrorMsg is thrown, as ExecuteProcedure does.
                     string errorMsg = Convert.ToString(dbCommand.Parameters[DbHelper.ParameterPrefix + "ErrorMsg"].Value);
                     if (!string.IsNullOrEmpty(errorMsg) && errorMsg.ToLower() != "true")
@@ -1914,9 +1914,9 @@ namespace Com.EVMEFEN.Common.DataAccess
                 {
                     DbCommand dbCommand = dbConnection.CreateCommand();
                     dbCommand.CommandText = strSql;
-                    DbDataAdapter dapater = GetDbDataAdapter();
-                    dapater.SelectCommand = dbCommand;
-                    dapater.Fill(result, tableName);
+                    DbDataAdapter dbDataAdapter = GetDbDataAdapter();
+                    dbDataAdapter.SelectCommand = dbCommand;
+                    dbDataAdapter.Fill(result, tableName);
                     if (dbConnection.State == ConnectionState.Open)
                     {
                         dbConnection.Close();
@@ -1951,9 +1951,9 @@ namespace Com.EVMEFEN.Common.DataAccess
                     {
                         dbCommand.Parameters.AddRange(dbParameterInfoList.ToDbParameters());
                     }
-                    DbDataAdapter dapater = GetDbDataAdapter();
-                    dapater.SelectCommand = dbCommand;
-                    dapater.Fill(result, tableName);
+                    DbDataAdapter dbDataAdapter = GetDbDataAdapter();
+                    dbDataAdapter.SelectCommand = dbCommand;
+                    dbDataAdapter.Fill(result, tableName);
 
                     if (dbConnection.State == ConnectionState.Open)
                     {
@@ -1984,21 +1984,21 @@ namespace Com.EVMEFEN.Common.DataAccess
                 {
                     DbCommand dbCommand = dbConnection.CreateCommand();
                     dbCommand.CommandText = strSqls;
-                    DbDataAdapter dapater = GetDbDataAdapter();
-                    dapater.SelectCommand = dbCommand;
+                    DbDataAdapter dbDataAdapter = GetDbDataAdapter();
+                    dbDataAdapter.SelectCommand = dbCommand;
                     for (int i = 0; i < mappingTableNames.Length; i++)
                     {
                         if (i == 0)
                         {
-                            dapater.TableMappings.Add("Table", mappingTableNames[i]);
+                            dbDataAdapter.TableMappings.Add("Table", mappingTableNames[i]);
                         }
                         else
                         {
-                            dapater.TableMappings.Add("Table" + i, mappingTableNames[i]);
+                            dbDataAdapter.TableMappings.Add("Table" + i, mappingTableNames[i]);
                         }
                     }
 
-                    dapater.Fill(result);
+                    dbDataAdapter.Fill(result);
 
                     if (dbConnection.State == ConnectionState.Open)
                     {
@@ -2034,21 +2034,21 @@ namespace Com.EVMEFEN.Common.DataAccess
                     {
                         dbCommand.Parameters.AddRange(dbParameterInfoList.ToDbParameters());
                     }
-                    DbDataAdapter dapater = GetDbDataAdapter();
-                    dapater.SelectCommand = dbCommand;
+                    DbDataAdapter dbDataAdapter = GetDbDataAdapter();
+                    dbDataAdapter.SelectCommand = dbCommand;
                     for (int i = 0; i < mappingTableNames.Length; i++)
                     {
                         if (i == 0)
                         {
-                            dapater.TableMappings.Add("Table", mappingTableNames[i]);
+                            dbDataAdapter.TableMappings.Add("Table", mappingTableNames[i]);
                         }
                         else
                         {
-                            dapater.TableMappings.Add("Table" + i, mappingTableNames[i]);
+                            dbDataAdapter.TableMappings.Add("Table" + i, mappingTableNames[i]);
                         }
                     }
 
-                    dapater.Fill(result);
+                    dbDataAdapter.Fill(result);
 
                     if (dbConnection.State == ConnectionState.Open)
                     {
@@ -2123,14 +2123,14 @@ namespace Com.EVMEFEN.Common.DataAccess
                         dbCommand.Parameters.AddRange(dbParameterInfoList.ToDbParameters());
                     }
 
-                    DbDataAdapter dapater = GetDbDataAdapter();
+                    DbDataAdapter dbDataAdapter = GetDbDataAdapter();
 
-                    dapater.SelectCommand = dbCommand;
+                    dbDataAdapter.SelectCommand = dbCommand;
 
-                    dapater.TableMappings.Add("Table", tableName);
-                    dapater.TableMappings.Add("Table1", "sys_tblTotalPagging");
+                    dbDataAdapter.TableMappings.Add("Table", tableName);
+                    dbDataAdapter.TableMappings.Add("Table1", "sys_tblTotalPagging");
 
-                    dapater.Fill(result);
+                    dbDataAdapter.Fill(result);
 
 
                     if (dbConnection.State == ConnectionState.Open)
@@ -2324,10 +2324,10 @@ namespace Com.EVMEFEN.Common.DataAccess
                         dbCommand.Parameters.AddRange(dbParameterInfoList.ToDbParameters());
                     }
 
-                    DbDataAdapter dapater = GetDbDataAdapter();
-                    dapater.SelectCommand = dbCommand;
+                    DbDataAdapter dbDataAdapter = GetDbDataAdapter();
+                    dbDataAdapter.SelectCommand = dbCommand;
 
-                    dapater.Fill(result);
+                    dbDataAdapter.Fill(result);
                     // A failure the procedure reports in ErrorMsg is thrown, as ExecuteProcedure does.
                     string errorMsg = Convert.ToString(dbCommand.Parameters[DbHelper.ParameterPrefix + "ErrorMsg"].Value);
                     if (!string.IsNullOrEmpty(errorMsg) && errorMsg.ToLower() != "true")
@@ -2375,25 +2375,25 @@ namespace Com.EVMEFEN.Common.DataAccess
                     {
                         dbCommand.Parameters.AddRange(dbParameterInfoList.ToDbParameters());
                     }
-                    DbDataAdapter dapater = GetDbDataAdapter();
+                    DbDataAdapter dbDataAdapter = GetDbDataAdapter();
 
-                    dapater.SelectCommand = dbCommand;
+                    dbDataAdapter.SelectCommand = dbCommand;
 
-                    dapater.SelectCommand = dbCommand;
+                    dbDataAdapter.SelectCommand = dbCommand;
 
                     for (int i = 0; i < mappingTableNames.Length; i++)
                     {
                         if (i == 0)
                         {
-                            dapater.TableMappings.Add("Table", mappingTableNames[i]);
+                            dbDataAdapter.TableMappings.Add("Table", mappingTableNames[i]);
                         }
                         else
                         {
-                            dapater.TableMappings.Add("Table" + i, mappingTableNames[i]);
+                            dbDataAdapter.TableMappings.Add("Table" + i, mappingTableNames[i]);
                         }
                     }
 
-                    dapater.Fill(result);
+                    dbDataAdapter.Fill(result);
                     // A failure the procedure reports in ErrorMsg is thrown, as ExecuteProcedure does.
                     string errorMsg = Convert.ToString(dbCommand.Parameters[DbHelper.ParameterPrefix + "ErrorMsg"].Value);
                     if (!string.IsNullOrEmpty(errorMsg) && errorMsg.ToLower() != "true")
@@ -3001,9 +3001,9 @@ namespace Com.EVMEFEN.Common.DataAccess
                 {
                     DbCommand dbCommand = dbConnection.CreateCommand();
                     dbCommand.CommandText = strSql;
-                    DbDataAdapter dapater = GetDbDataAdapter();
-                    dapater.SelectCommand = dbCommand;
-                    dapater.Fill(result, tableName);
+                    DbDataAdapter dbDataAdapter = GetDbDataAdapter();
+                    dbDataAdapter.SelectCommand = dbCommand;
+                    dbDataAdapter.Fill(result, tableName);
                     if (dbConnection.State == ConnectionState.Open)
                     {
                         dbConnection.Close();
@@ -3038,9 +3038,9 @@ namespace Com.EVMEFEN.Common.DataAccess
                     {
                         dbCommand.Parameters.AddRange(dbParameterInfoList.ToDbParameters());
                     }
-                    DbDataAdapter dapater = GetDbDataAdapter();
-                    dapater.SelectCommand = dbCommand;
-                    dapater.Fill(result, tableName);
+                    DbDataAdapter dbDataAdapter = GetDbDataAdapter();
+                    dbDataAdapter.SelectCommand = dbCommand;
+                    dbDataAdapter.Fill(result, tableName);
                     if (dbConnection.State == ConnectionState.Open)
                     {
                         dbConnection.Close();
@@ -3070,21 +3070,21 @@ namespace Com.EVMEFEN.Common.DataAccess
                 {
                     DbCommand dbCommand = dbConnection.CreateCommand();
                     dbCommand.CommandText = strSqls;
-                    DbDataAdapter dapater = GetDbDataAdapter();
-                    dapater.SelectCommand = dbCommand;
+                    DbDataAdapter dbDataAdapter = GetDbDataAdapter();
+                    dbDataAdapter.SelectCommand = dbCommand;
                     for (int i = 0; i < mappingTableNames.Length; i++)
                     {
                         if (i == 0)
                         {
-                            dapater.TableMappings.Add("Table", mappingTableNames[i]);
+                            dbDataAdapter.TableMappings.Add("Table", mappingTableNames[i]);
                         }
                         else
                         {
-                            dapater.TableMappings.Add("Table" + i, mappingTableNames[i]);
+                            dbDataAdapter.TableMappings.Add("Table" + i, mappingTableNames[i]);
                         }
                     }
 
-                    dapater.Fill(result);
+                    dbDataAdapter.Fill(result);
 
                     if (dbConnection.State == ConnectionState.Open)
                     {
@@ -3120,21 +3120,21 @@ namespace Com.EVMEFEN.Common.DataAccess
                     {
                         dbCommand.Parameters.AddRange(dbParameterInfoList.ToDbParameters());
                     }
-                    DbDataAdapter dapater = GetDbDataAdapter();
-                    dapater.SelectCommand = dbCommand;
+                    DbDataAdapter dbDataAdapter = GetDbDataAdapter();
+                    dbDataAdapter.SelectCommand = dbCommand;
                     for (int i = 0; i < mappingTableNames.Length; i++)
                     {
                         if (i == 0)
                         {
-                            dapater.TableMappings.Add("Table", mappingTableNames[i]);
+                            dbDataAdapter.TableMappings.Add("Table", mappingTableNames[i]);
                         }
                         else
                         {
-                            dapater.TableMappings.Add("Table" + i, mappingTableNames[i]);
+                            dbDataAdapter.TableMappings.Add("Table" + i, mappingTableNames[i]);
                         }
                     }
 
-                    dapater.Fill(result);
+                    dbDataAdapter.Fill(result);
 
                     if (dbConnection.State == ConnectionState.Open)
                     {
@@ -3209,14 +3209,14 @@ namespace Com.EVMEFEN.Common.DataAccess
                         dbCommand.Parameters.AddRange(dbParameterInfoList.ToDbParameters());
                     }
 
-                    DbDataAdapter dapater = GetDbDataAdapter();
+                    DbDataAdapter dbDataAdapter = GetDbDataAdapter();
 
-                    dapater.SelectCommand = dbCommand;
+                    dbDataAdapter.SelectCommand = dbCommand;
 
-                    dapater.TableMappings.Add("Table", tableName);
-                    dapater.TableMappings.Add("Table1", "sys_tblTotalPagging");
+                    dbDataAdapter.TableMappings.Add("Table", tableName);
+                    dbDataAdapter.TableMappings.Add("Table1", "sys_tblTotalPagging");
 
-                    dapater.Fill(result);
+                    dbDataAdapter.Fill(result);
 
 
                     if (dbConnection.State == ConnectionState.Open)
@@ -3410,10 +3410,10 @@ namespace Com.EVMEFEN.Common.DataAccess
                         dbCommand.Parameters.AddRange(dbParameterInfoList.ToDbParameters());
                     }
 
-                    DbDataAdapter dapater = GetDbDataAdapter();
-                    dapater.SelectCommand = dbCommand;
+                    DbDataAdapter dbDataAdapter = GetDbDataAdapter();
+                    dbDataAdapter.SelectCommand = dbCommand;
 
-                    dapater.Fill(result);
+                    dbDataAdapter.Fill(result);
                     // A failure the procedure reports in ErrorMsg is thrown, as ExecuteProcedure does.
                     string errorMsg = Convert.ToString(dbCommand.Parameters[DbHelper.ParameterPrefix + "ErrorMsg"].Value);
                     if (!string.IsNullOrEmpty(errorMsg) && errorMsg.ToLower() != "true")
@@ -3461,25 +3461,25 @@ namespace Com.EVMEFEN.Common.DataAccess
                     {
                         dbCommand.Parameters.AddRange(dbParameterInfoList.ToDbParameters());
                     }
-                    DbDataAdapter dapater = GetDbDataAdapter();
+                    DbDataAdapter dbDataAdapter = GetDbDataAdapter();
 
-                    dapater.SelectCommand = dbCommand;
+                    dbDataAdapter.SelectCommand = dbCommand;
 
-                    dapater.SelectCommand = dbCommand;
+                    dbDataAdapter.SelectCommand = dbCommand;
 
                     for (int i = 0; i < mappingTableNames.Length; i++)
                     {
                         if (i == 0)
                         {
-                            dapater.TableMappings.Add("Table", mappingTableNames[i]);
+                            dbDataAdapter.TableMappings.Add("Table", mappingTableNames[i]);
                         }
                         else
                         {
-                            dapater.TableMappings.Add("Table" + i, mappingTableNames[i]);
+                            dbDataAdapter.TableMappings.Add("Table" + i, mappingTableNames[i]);
                         }
                     }
 
-                    dapater.Fill(result);
+                    dbDataAdapter.Fill(result);
                     // A failure the procedure reports in ErrorMsg is thrown, as ExecuteProcedure does.
                     string errorMsg = Convert.ToString(dbCommand.Parameters[DbHelper.ParameterPrefix + "ErrorMsg"].Value);
                     if (!string.IsNullOrEmpty(errorMsg) && errorMsg.ToLower() != "true")
