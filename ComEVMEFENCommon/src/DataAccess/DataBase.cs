@@ -1293,8 +1293,6 @@ namespace Com.EVMEFEN.Common.DataAccess
 
                     dbDataAdapter.SelectCommand = dbCommand;
 
-                    dbDataAdapter.SelectCommand = dbCommand;
-
                     for (int i = 0; i < mappingTableNames.Length; i++)
                     {
                         if (i == 0)
@@ -2379,8 +2377,6 @@ namespace Com.EVMEFEN.Common.DataAccess
 
                     dbDataAdapter.SelectCommand = dbCommand;
 
-                    dbDataAdapter.SelectCommand = dbCommand;
-
                     for (int i = 0; i < mappingTableNames.Length; i++)
                     {
                         if (i == 0)
@@ -3462,8 +3458,6 @@ namespace Com.EVMEFEN.Common.DataAccess
                         dbCommand.Parameters.AddRange(dbParameterInfoList.ToDbParameters());
                     }
                     DbDataAdapter dbDataAdapter = GetDbDataAdapter();
-
-                    dbDataAdapter.SelectCommand = dbCommand;
 
                     dbDataAdapter.SelectCommand = dbCommand;
 

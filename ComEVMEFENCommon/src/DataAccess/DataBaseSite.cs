@@ -1215,7 +1215,6 @@ namespace Com.EVMEFEN.Common.DataAccess
                     }
                     DbDataAdapter dbDataAdapter = GetDbDataAdapter();
                     dbDataAdapter.SelectCommand = dbCommand; 
-                    dbDataAdapter.SelectCommand = dbCommand;
                     for (int i = 0; i < mappingTableNames.Length; i++)
                     {
                         if (i == 0)
