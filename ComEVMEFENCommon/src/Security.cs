@@ -352,8 +352,8 @@ namespace Com.EVMEFEN.Common
             try
             {
                 MD5 objMD5 = MD5.Create();
-                byte[] filePath = System.Text.Encoding.UTF8.GetBytes(info);
-                byte[] bytResult = objMD5.ComputeHash(filePath);
+                byte[] bytIn = System.Text.Encoding.UTF8.GetBytes(info);
+                byte[] bytResult = objMD5.ComputeHash(bytIn);
                 return bytResult;
             }
             catch (System.Exception ex)
