@@ -164,7 +164,7 @@ namespace Com.EVMEFEN.Common
                 // the terminating null.
                 StringBuilder temp = new StringBuilder(255);
                 // A missing section or key returns the "" default.
-                int i = GetPrivateProfileString(section, key, "", temp, 255, fileFullName);
+                GetPrivateProfileString(section, key, "", temp, 255, fileFullName);
                 return temp.ToString();
             }
             else
