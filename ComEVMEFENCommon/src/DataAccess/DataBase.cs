@@ -142,8 +142,8 @@ namespace Com.EVMEFEN.Common.DataAccess
             try
             {
                 DbProviderFactory factory = DbProviderFactories.GetFactory(DbHelper.DbProviderName);
-                DbParameter Parameter = factory.CreateParameter();
-                return Parameter;
+                DbParameter dbParameter = factory.CreateParameter();
+                return dbParameter;
             }
             catch (Exception ex)
             {
