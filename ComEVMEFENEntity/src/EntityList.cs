@@ -14,7 +14,7 @@ using Com.EVMEFEN.Common.DataAccess;
 namespace Com.EVMEFEN.Entity
 {
     [DataContract]
-    public class EntityList<TEntity> : Com.EVMEFEN.Entity.EntityListBase, IEnumerator<TEntity>, IDisposable, IEnumerator, IEnumerable<TEntity>, IEnumerable where TEntity : Com.EVMEFEN.Entity.BaseEntity
+    public class EntityList<TEntity> : EntityListBase, IEnumerator<TEntity>, IEnumerable<TEntity> where TEntity : BaseEntity
     {
         public EntityList()
             : this(false)
