@@ -155,12 +155,8 @@ namespace Com.EVMEFEN.Entity
                 DataColumn[] primaryKeyArray = new DataColumn[PrimaryKeys.Length];
                 int index = -1;
 
-                Type type = null;
-
                 foreach (Field field in BaseFields)
                 {
-                    type = typeof(System.String);
-
                     dc = new DataColumn(field.FieldName, DbHelper.GetNetType(field.FieldType));
 
                     if (field.IsPrimaryKey)
@@ -800,7 +796,7 @@ namespace Com.EVMEFEN.Entity
                     dt = new DataBase().ExecuteQuery(sb.ToString(), SqlDbFilter.DbParameterInfoList, MappingTableName).Tables[0];
                 }
 
-                DataColumn tmpDataColumn, dataColumn;
+                DataColumn tmpDataColumn;
                 foreach (DataColumn dc in dt.Columns)
                 {
                     if (Columns.Contains(dc.ColumnName))
