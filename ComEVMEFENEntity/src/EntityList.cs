@@ -573,7 +573,7 @@ namespace Com.EVMEFEN.Entity
         {
             try
             {
-                return "{\"TableName\":\"" + TableName + "\",\"Total\":" + (Total == 0 ? Rows.Count : Total).ToString() + ",\"Rows\":" + ((TEntity[])GetEntitys()).ToJson() + "}";
+                return "{\"TableName\":\"" + TableName + "\",\"Total\":" + (Total == 0 ? Rows.Count : Total).ToString() + ",\"Rows\":" + GetEntitys().ToJson() + "}";
             }
             catch (Exception ex)
             {
@@ -589,7 +589,7 @@ namespace Com.EVMEFEN.Entity
         {
             try
             {
-                return "{\"Rows\":" + ((TEntity[])GetEntitys()).ToJson() + "}";
+                return "{\"Rows\":" + GetEntitys().ToJson() + "}";
             }
             catch (Exception ex)
             {
@@ -605,7 +605,7 @@ namespace Com.EVMEFEN.Entity
         {
             try
             {
-                return "{\"TableName\":\"" + TableName + "\",\"PrimaryKeys\":" + getPrimaryKeyJson() + ",\"Total\":" + (Total == 0 ? Rows.Count : Total) + ",\"Rows\":" + ((TEntity[])GetEntitys()).ToJson() + "}";
+                return "{\"TableName\":\"" + TableName + "\",\"PrimaryKeys\":" + getPrimaryKeyJson() + ",\"Total\":" + (Total == 0 ? Rows.Count : Total) + ",\"Rows\":" + GetEntitys().ToJson() + "}";
             }
             catch (Exception ex)
             {
@@ -1043,7 +1043,7 @@ namespace Com.EVMEFEN.Entity
                         field = this.BaseFields[key];
                         if (field == null) { continue; }
                         object value = Rows[j][key];
-                        object keyValue = value == null || value == DBNull.Value ? (object)"" : value;
+                        object keyValue = value == null || value == DBNull.Value ? "" : value;
                         sbpk.Append("[").Append(key).Append("]=").Append(AddValueParameter(param, "k_", field, j, keyValue)).Append(" And");
                     }
                     if (sbpk.Length > 0) sbpk.Remove(sbpk.Length - 4, 4);
@@ -1239,7 +1239,7 @@ namespace Com.EVMEFEN.Entity
                             field = this.BaseFields[key];
                             if (field == null) { continue; }
                             object value = Rows[j][key];
-                            object keyValue = value == null || value == DBNull.Value ? (object)"" : value;
+                            object keyValue = value == null || value == DBNull.Value ? "" : value;
                             sbpk.Append("[").Append(key).Append("]=").Append(AddValueParameter(param, "k_", field, j, keyValue)).Append(" And");
                         }
                         if (sbpk.Length > 0) sbpk.Remove(sbpk.Length - 4, 4);
@@ -1260,7 +1260,7 @@ namespace Com.EVMEFEN.Entity
                             field = this.BaseFields[key];
                             if (field == null) { continue; }
                             object value = Rows[j][key, DataRowVersion.Original];
-                            object keyValue = value == null || value == DBNull.Value ? (object)"" : value;
+                            object keyValue = value == null || value == DBNull.Value ? "" : value;
                             sbpk.Append("[").Append(key).Append("]=").Append(AddValueParameter(param, "k_", field, j, keyValue)).Append(" And");
                         }
                         if (sbpk.Length > 0) sbpk.Remove(sbpk.Length - 4, 4);
