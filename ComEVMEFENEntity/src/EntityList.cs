@@ -717,12 +717,10 @@ namespace Com.EVMEFEN.Entity
                 }
 
                 List<DataColumn> keys = new List<DataColumn>();
-                DataColumn tmpDataColumn, dataColumn;
+                DataColumn tmpDataColumn;
 
-                IEnumerator ieColumns = dt.Columns.GetEnumerator();
-                while (ieColumns.MoveNext())
+                foreach (DataColumn dataColumn in dt.Columns)
                 {
-                    dataColumn = ((DataColumn)ieColumns.Current);
                     if (Columns.Contains(dataColumn.ColumnName))
                     {
                         continue;
