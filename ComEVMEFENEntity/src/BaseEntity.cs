@@ -344,8 +344,7 @@ namespace Com.EVMEFEN.Entity
         {
             try
             {
-                DbSqlAndParam dbSql = InsertToSql(ListBaseFields);
-                return dbSql;
+                return InsertToSql(ListBaseFields);
             }
             catch (Exception ex)
             {
@@ -483,8 +482,7 @@ namespace Com.EVMEFEN.Entity
                 }
                 insertSql.Remove(insertSql.Length - 1, 1);
                 Values.Remove(Values.Length - 1, 1);
-                DbSqlAndParam dbSql = new DbSqlAndParam(string.Format(DbHelper.InsertStatementTemplate, TableName, insertSql.ToString(), Values.ToString()), dbParams);
-                return dbSql;
+                return new DbSqlAndParam(string.Format(DbHelper.InsertStatementTemplate, TableName, insertSql.ToString(), Values.ToString()), dbParams);
             }
             catch (Exception ex)
             {
@@ -730,8 +728,7 @@ namespace Com.EVMEFEN.Entity
         {
             try
             {
-                DbSqlAndParam dbSql = UpdateToSql(ListBaseFields);
-                return dbSql;
+                return UpdateToSql(ListBaseFields);
             }
             catch (Exception ex)
             {
@@ -958,8 +955,7 @@ namespace Com.EVMEFEN.Entity
                 }
                 updateSql.Remove(updateSql.Length - 1, 1);
                 whereCondition.Remove(whereCondition.Length - 4, 4);
-                DbSqlAndParam dbSql = new DbSqlAndParam(string.Format(DbHelper.UpdateStatementTemplate, TableName, updateSql.ToString(), whereCondition.ToString()), dbParams);
-                return dbSql;
+                return new DbSqlAndParam(string.Format(DbHelper.UpdateStatementTemplate, TableName, updateSql.ToString(), whereCondition.ToString()), dbParams);
             }
             catch (Exception ex)
             {
@@ -1218,8 +1214,7 @@ namespace Com.EVMEFEN.Entity
                 {
                     throw new Exception("参数错误！原因：更新时，可能没有指定要更新的过滤条件！");
                 }
-                DbSqlAndParam dbSql = new DbSqlAndParam(string.Format(DbHelper.UpdateStatementTemplate, TableName, updateSql.ToString(), filterCondition), dbFilter.DbParameterInfoList);
-                return dbSql;
+                return new DbSqlAndParam(string.Format(DbHelper.UpdateStatementTemplate, TableName, updateSql.ToString(), filterCondition), dbFilter.DbParameterInfoList);
             }
             catch (Exception ex)
             {
@@ -1294,8 +1289,7 @@ namespace Com.EVMEFEN.Entity
                     throw new Exception("参数错误！原因：更新时，可能没有指定要更新的字段！");
                 }
                 updateSql.Remove(updateSql.Length - 1, 1);
-                DbSqlAndParam dbSql = new DbSqlAndParam(string.Format(DbHelper.UpdateStatementTemplate, TableName, updateSql.ToString(), dbFilter.ToString()), dbFilter.DbParameterInfoList);
-                return dbSql;
+                return new DbSqlAndParam(string.Format(DbHelper.UpdateStatementTemplate, TableName, updateSql.ToString(), dbFilter.ToString()), dbFilter.DbParameterInfoList);
             }
             catch (Exception ex)
             {
@@ -1366,8 +1360,7 @@ namespace Com.EVMEFEN.Entity
                     throw new Exception("参数错误！原因：删除时，主键值可能为空！");
                 }
                 whereCondition.Remove(whereCondition.Length - 4, 4);
-                DbSqlAndParam dbSql = new DbSqlAndParam(string.Format(DbHelper.DeleteStatementTemplate, TableName, whereCondition.ToString()));
-                return dbSql;
+                return new DbSqlAndParam(string.Format(DbHelper.DeleteStatementTemplate, TableName, whereCondition.ToString()));
             }
             catch (Exception ex)
             {
@@ -1383,8 +1376,7 @@ namespace Com.EVMEFEN.Entity
         {
             try
             {
-                DbSqlAndParam dbSql = new DbSqlAndParam(string.Format(DbHelper.DeleteStatementTemplate, TableName, dbFilter.ToString()), dbFilter.DbParameterInfoList);
-                return dbSql;
+                return new DbSqlAndParam(string.Format(DbHelper.DeleteStatementTemplate, TableName, dbFilter.ToString()), dbFilter.DbParameterInfoList);
             }
             catch (Exception ex)
             {

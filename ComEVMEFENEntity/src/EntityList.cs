@@ -445,8 +445,7 @@ namespace Com.EVMEFEN.Entity
         /// <param name="id"></param>
         public void RemoveEntity(object id)
         {
-            object[] key = new object[] { id };
-            RemoveEntity(key);
+            RemoveEntity(new object[] { id });
         }
 
 
@@ -938,8 +937,7 @@ namespace Com.EVMEFEN.Entity
         {
             try
             {
-                int result = new DataBase().ExecuteNonQueryTran(InsertToSql());
-                return result;
+                return new DataBase().ExecuteNonQueryTran(InsertToSql());
             }
             catch (Exception ex)
             {
@@ -955,8 +953,7 @@ namespace Com.EVMEFEN.Entity
         {
             try
             {
-                int result = new DataBase().ExecuteNonQueryTran(InsertToSql(insertFields));
-                return result;
+                return new DataBase().ExecuteNonQueryTran(InsertToSql(insertFields));
             }
             catch (Exception ex)
             {
@@ -1085,8 +1082,7 @@ namespace Com.EVMEFEN.Entity
         {
             try
             {
-                int result = new DataBase().ExecuteNonQueryTran(UpdateToSql(updateFields));
-                return result;
+                return new DataBase().ExecuteNonQueryTran(UpdateToSql(updateFields));
             }
             catch (Exception ex)
             {
@@ -1102,8 +1098,7 @@ namespace Com.EVMEFEN.Entity
         {
             try
             {
-                int result = new DataBase().ExecuteNonQueryTran(UpdateToSql());
-                return result;
+                return new DataBase().ExecuteNonQueryTran(UpdateToSql());
             }
             catch (Exception ex)
             {

@@ -125,11 +125,9 @@ namespace Com.EVMEFEN.Entity
                 using (MemoryStream ms = new MemoryStream())
                 {
                     serializer.WriteObject(ms, obj);
-                    StringBuilder sb = new StringBuilder();
                     // WriteObject writes UTF-8 by default, so the bytes are decoded with the same
                     // encoding.
-                    sb.Append(Encoding.UTF8.GetString(ms.ToArray()));
-                    szJson = sb.ToString();
+                    szJson = Encoding.UTF8.GetString(ms.ToArray());
                     ms.Close();
                 }
                 ///\\/Date\((\d+)\+\d+\)\\/=>转后\/Date(1445833873410)\/这样来的
