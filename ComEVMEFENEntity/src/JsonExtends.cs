@@ -97,11 +97,11 @@ namespace Com.EVMEFEN.Entity
                 // ToUniversalTime shifts it by this machine's offset before the epoch is
                 // subtracted. On a UTC+8 machine, "1970-01-02 00:00:00" becomes 57600000.
                 dateTime = dateTime.ToUniversalTime();
-                var dou = dateTime - DateTime.Parse("1970-01-01");
+                var sinceEpoch = dateTime - DateTime.Parse("1970-01-01");
                 // The -0700 suffix is constant text, so only the millisecond count carries the
                 // instant. The inputs matched in FromJson have whole seconds, so TotalMilliseconds
                 // prints without a fraction.
-                result = string.Format("\\/Date({0}-0700)\\/", dou.TotalMilliseconds);
+                result = string.Format("\\/Date({0}-0700)\\/", sinceEpoch.TotalMilliseconds);
             }
             catch (Exception ex) { throw ex; }
             return result;
@@ -318,8 +318,8 @@ namespace Com.EVMEFEN.Entity
                             // The value is parsed back from its ToString text, so it takes the
                             // same local-to-UTC path as GetDatetimeJson.
                             DateTime dateTime = Convert.ToDateTime(value).ToUniversalTime();
-                            var dou = dateTime - DateTime.Parse("1970-01-01");
-                            value = string.Format("\\/Date({0}-0700)\\/", dou.TotalMilliseconds);
+                            var sinceEpoch = dateTime - DateTime.Parse("1970-01-01");
+                            value = string.Format("\\/Date({0}-0700)\\/", sinceEpoch.TotalMilliseconds);
                             jsonBuilder.Append(string.Format("\"{0}\":\"{1}\",", column.ColumnName, value));
                         }
                         break;
