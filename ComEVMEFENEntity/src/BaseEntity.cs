@@ -1623,13 +1623,13 @@ namespace Com.EVMEFEN.Entity
                 PropertyInfo[] properties = this.GetType().GetProperties();
                 foreach (PropertyInfo propertyInfo in properties)
                 {
-                    Field field1 = this.BaseFields[propertyInfo.Name];
-                    if (field1 == null)
+                    Field baseField = this.BaseFields[propertyInfo.Name];
+                    if (baseField == null)
                     { continue; }
-                    if (field1.IsPrimaryKey)
+                    if (baseField.IsPrimaryKey)
                     {
-                        whereCondition.Append(" [").Append(field1.FieldName).Append("] = ").Append(DbHelper.ParameterPrefix).Append("P_").Append(field1.FieldName).Append(" and");
-                        dbList.AddParameter(new DbParameterInfo(DbHelper.ParameterPrefix + "P_" + field1.FieldName, code, DbHelper.GetDbType(field1.FieldType), field1.FieldLength));
+                        whereCondition.Append(" [").Append(baseField.FieldName).Append("] = ").Append(DbHelper.ParameterPrefix).Append("P_").Append(baseField.FieldName).Append(" and");
+                        dbList.AddParameter(new DbParameterInfo(DbHelper.ParameterPrefix + "P_" + baseField.FieldName, code, DbHelper.GetDbType(baseField.FieldType), baseField.FieldLength));
                     }
                 }
                 if (whereCondition.Length == 0)
