@@ -850,7 +850,7 @@ namespace Com.EVMEFEN.Entity
             {
                 if (Rows.Count == 0) return null;
 
-                List<DbSqlAndParam> update_param = new List<DbSqlAndParam>();
+                List<DbSqlAndParam> insert_param = new List<DbSqlAndParam>();
 
                 string[] insert = insertFields.Split(',');
                 for (int i = 0; i < insert.Length; i++)
@@ -918,10 +918,10 @@ namespace Com.EVMEFEN.Entity
 
                     sb.Remove(sb.Length - 1, 1);
                     sb.Append(")");
-                    update_param.Add(new DbSqlAndParam(sb.ToString(), param));
+                    insert_param.Add(new DbSqlAndParam(sb.ToString(), param));
                 }
                 AcceptChanges();
-                return update_param;
+                return insert_param;
             }
             catch (Exception ex)
             {
