@@ -1418,8 +1418,6 @@ namespace Com.EVMEFEN.Entity
                 {
                     throw new Exception("参数错误！原因：删除时，主键值可能为空！");
                 }
-                //遍历属性，为字段赋值 PropertyInfo为属性反射信息
-                PropertyInfo[] properties = this.GetType().GetProperties();
                 //用于拼接查询字段
                 StringBuilder strFields = new StringBuilder();
                 foreach (string str in listFields)
