@@ -87,7 +87,7 @@ namespace Com.EVMEFEN.Entity
 		}
 		
         /// <summary>
-        /// No shown table sets a precision or default, so both stay null.
+        /// No entity table sets a precision or default, so both stay null.
         /// </summary>
         private int? _fieldPrecision = null;
         /// <summary>

@@ -250,10 +250,6 @@ namespace Com.EVMEFEN.Entity
 			set { this._typeCode = value; }
 		}
 		
-		/// <summary>
-		/// Names in FieldNames below must match the names in Sms_Customer_Fields, or the field
-		/// lookup by name returns null.
-		/// </summary>
 		private int _userCode;
 		/// <summary>
 		/// 所属用户	[int	null]
@@ -273,6 +269,8 @@ namespace Com.EVMEFEN.Entity
         /// </summary>
         public struct FieldNames
         {
+			// Names here must match the names in Sms_Customer_Fields, or the field
+			// lookup by name returns null.
 			/// <summary>
 			/// 表的字段名 - Address 地址
 			/// </summary>
