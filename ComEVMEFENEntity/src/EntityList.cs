@@ -14,7 +14,7 @@ using Com.EVMEFEN.Common.DataAccess;
 namespace Com.EVMEFEN.Entity
 {
     [DataContract]
-    public class EntityList<TEntity> : Com.EVMEFEN.Entity.EntityListBase, IEnumerator<TEntity>, IDisposable, IEnumerator, IEnumerable<TEntity>, IEnumerable where TEntity : Com.EVMEFEN.Entity.BaseEntity
+    public class EntityList<TEntity> : EntityListBase, IEnumerator<TEntity>, IEnumerable<TEntity> where TEntity : BaseEntity
     {
         public EntityList()
             : this(false)
@@ -155,12 +155,8 @@ namespace Com.EVMEFEN.Entity
                 DataColumn[] primaryKeyArray = new DataColumn[PrimaryKeys.Length];
                 int index = -1;
 
-                Type type = null;
-
                 foreach (Field field in BaseFields)
                 {
-                    type = typeof(System.String);
-
                     dc = new DataColumn(field.FieldName, DbHelper.GetNetType(field.FieldType));
 
                     if (field.IsPrimaryKey)
@@ -449,8 +445,7 @@ namespace Com.EVMEFEN.Entity
         /// <param name="id"></param>
         public void RemoveEntity(object id)
         {
-            object[] key = new object[] { id };
-            RemoveEntity(key);
+            RemoveEntity(new object[] { id });
         }
 
 
@@ -577,7 +572,7 @@ namespace Com.EVMEFEN.Entity
         {
             try
             {
-                return "{\"TableName\":\"" + TableName + "\",\"Total\":" + (Total == 0 ? Rows.Count : Total).ToString() + ",\"Rows\":" + ((TEntity[])GetEntitys()).ToJson() + "}";
+                return "{\"TableName\":\"" + TableName + "\",\"Total\":" + (Total == 0 ? Rows.Count : Total).ToString() + ",\"Rows\":" + GetEntitys().ToJson() + "}";
             }
             catch (Exception ex)
             {
@@ -593,7 +588,7 @@ namespace Com.EVMEFEN.Entity
         {
             try
             {
-                return "{\"Rows\":" + ((TEntity[])GetEntitys()).ToJson() + "}";
+                return "{\"Rows\":" + GetEntitys().ToJson() + "}";
             }
             catch (Exception ex)
             {
@@ -609,7 +604,7 @@ namespace Com.EVMEFEN.Entity
         {
             try
             {
-                return "{\"TableName\":\"" + TableName + "\",\"PrimaryKeys\":" + getPrimaryKeyJson() + ",\"Total\":" + (Total == 0 ? Rows.Count : Total) + ",\"Rows\":" + ((TEntity[])GetEntitys()).ToJson() + "}";
+                return "{\"TableName\":\"" + TableName + "\",\"PrimaryKeys\":" + getPrimaryKeyJson() + ",\"Total\":" + (Total == 0 ? Rows.Count : Total) + ",\"Rows\":" + GetEntitys().ToJson() + "}";
             }
             catch (Exception ex)
             {
@@ -721,12 +716,10 @@ namespace Com.EVMEFEN.Entity
                 }
 
                 List<DataColumn> keys = new List<DataColumn>();
-                DataColumn tmpDataColumn, dataColumn;
+                DataColumn tmpDataColumn;
 
-                IEnumerator ieColumns = dt.Columns.GetEnumerator();
-                while (ieColumns.MoveNext())
+                foreach (DataColumn dataColumn in dt.Columns)
                 {
-                    dataColumn = ((DataColumn)ieColumns.Current);
                     if (Columns.Contains(dataColumn.ColumnName))
                     {
                         continue;
@@ -800,7 +793,7 @@ namespace Com.EVMEFEN.Entity
                     dt = new DataBase().ExecuteQuery(sb.ToString(), SqlDbFilter.DbParameterInfoList, MappingTableName).Tables[0];
                 }
 
-                DataColumn tmpDataColumn, dataColumn;
+                DataColumn tmpDataColumn;
                 foreach (DataColumn dc in dt.Columns)
                 {
                     if (Columns.Contains(dc.ColumnName))
@@ -857,7 +850,7 @@ namespace Com.EVMEFEN.Entity
             {
                 if (Rows.Count == 0) return null;
 
-                List<DbSqlAndParam> update_param = new List<DbSqlAndParam>();
+                List<DbSqlAndParam> insert_param = new List<DbSqlAndParam>();
 
                 string[] insert = insertFields.Split(',');
                 for (int i = 0; i < insert.Length; i++)
@@ -925,10 +918,10 @@ namespace Com.EVMEFEN.Entity
 
                     sb.Remove(sb.Length - 1, 1);
                     sb.Append(")");
-                    update_param.Add(new DbSqlAndParam(sb.ToString(), param));
+                    insert_param.Add(new DbSqlAndParam(sb.ToString(), param));
                 }
                 AcceptChanges();
-                return update_param;
+                return insert_param;
             }
             catch (Exception ex)
             {
@@ -944,8 +937,7 @@ namespace Com.EVMEFEN.Entity
         {
             try
             {
-                int result = new DataBase().ExecuteNonQueryTran(InsertToSql());
-                return result;
+                return new DataBase().ExecuteNonQueryTran(InsertToSql());
             }
             catch (Exception ex)
             {
@@ -961,8 +953,7 @@ namespace Com.EVMEFEN.Entity
         {
             try
             {
-                int result = new DataBase().ExecuteNonQueryTran(InsertToSql(insertFields));
-                return result;
+                return new DataBase().ExecuteNonQueryTran(InsertToSql(insertFields));
             }
             catch (Exception ex)
             {
@@ -1047,7 +1038,7 @@ namespace Com.EVMEFEN.Entity
                         field = this.BaseFields[key];
                         if (field == null) { continue; }
                         object value = Rows[j][key];
-                        object keyValue = value == null || value == DBNull.Value ? (object)"" : value;
+                        object keyValue = value == null || value == DBNull.Value ? "" : value;
                         sbpk.Append("[").Append(key).Append("]=").Append(AddValueParameter(param, "k_", field, j, keyValue)).Append(" And");
                     }
                     if (sbpk.Length > 0) sbpk.Remove(sbpk.Length - 4, 4);
@@ -1091,8 +1082,7 @@ namespace Com.EVMEFEN.Entity
         {
             try
             {
-                int result = new DataBase().ExecuteNonQueryTran(UpdateToSql(updateFields));
-                return result;
+                return new DataBase().ExecuteNonQueryTran(UpdateToSql(updateFields));
             }
             catch (Exception ex)
             {
@@ -1108,8 +1098,7 @@ namespace Com.EVMEFEN.Entity
         {
             try
             {
-                int result = new DataBase().ExecuteNonQueryTran(UpdateToSql());
-                return result;
+                return new DataBase().ExecuteNonQueryTran(UpdateToSql());
             }
             catch (Exception ex)
             {
@@ -1243,7 +1232,7 @@ namespace Com.EVMEFEN.Entity
                             field = this.BaseFields[key];
                             if (field == null) { continue; }
                             object value = Rows[j][key];
-                            object keyValue = value == null || value == DBNull.Value ? (object)"" : value;
+                            object keyValue = value == null || value == DBNull.Value ? "" : value;
                             sbpk.Append("[").Append(key).Append("]=").Append(AddValueParameter(param, "k_", field, j, keyValue)).Append(" And");
                         }
                         if (sbpk.Length > 0) sbpk.Remove(sbpk.Length - 4, 4);
@@ -1264,7 +1253,7 @@ namespace Com.EVMEFEN.Entity
                             field = this.BaseFields[key];
                             if (field == null) { continue; }
                             object value = Rows[j][key, DataRowVersion.Original];
-                            object keyValue = value == null || value == DBNull.Value ? (object)"" : value;
+                            object keyValue = value == null || value == DBNull.Value ? "" : value;
                             sbpk.Append("[").Append(key).Append("]=").Append(AddValueParameter(param, "k_", field, j, keyValue)).Append(" And");
                         }
                         if (sbpk.Length > 0) sbpk.Remove(sbpk.Length - 4, 4);
