@@ -742,7 +742,7 @@ namespace Com.NORDADOR.FormBase
         /// </summary>
         /// <param name="lstButtonLists"></param>
         /// <returns></returns>
-        public RepositoryItemButtonEdit GetGridControlRebtn(List<RebtnButttonList> lstButtonLists)
+        public RepositoryItemButtonEdit GetGridControlRebtn(List<RebtnButtonList> lstButtonLists)
         {
             return GetGridControlRebtn(lstButtonLists, null, null);
         }
@@ -753,7 +753,7 @@ namespace Com.NORDADOR.FormBase
         /// <param name="lstButtonLists"></param>
         /// <param name="gridControl"></param>
         /// <returns></returns>
-        public RepositoryItemButtonEdit GetGridControlRebtn(List<RebtnButttonList> lstButtonLists, GridControl gridControl)
+        public RepositoryItemButtonEdit GetGridControlRebtn(List<RebtnButtonList> lstButtonLists, GridControl gridControl)
         {
             return GetGridControlRebtn(lstButtonLists, gridControl, null);
         }
@@ -765,7 +765,7 @@ namespace Com.NORDADOR.FormBase
         /// <param name="gridControl"></param>
         /// <param name="gridColumn"></param>
         /// <returns></returns>
-        public RepositoryItemButtonEdit GetGridControlRebtn(List<RebtnButttonList> lstButtonLists, GridControl gridControl, GridColumn gridColumn)
+        public RepositoryItemButtonEdit GetGridControlRebtn(List<RebtnButtonList> lstButtonLists, GridControl gridControl, GridColumn gridColumn)
         {
             RepositoryItemButtonEdit rebtn = new RepositoryItemButtonEdit();
             rebtn.AutoHeight = false;
@@ -773,7 +773,7 @@ namespace Com.NORDADOR.FormBase
             // buttons from lstButtonLists, and an empty list leaves none.
             rebtn.Buttons.RemoveAt(0);
             // lstButtonLists must not be null.
-            foreach (RebtnButttonList item in lstButtonLists)
+            foreach (RebtnButtonList item in lstButtonLists)
             {
                 // -1 means no width is fixed for the button. Each button keeps the caption,
                 // predefined style and tooltip of its list entry.

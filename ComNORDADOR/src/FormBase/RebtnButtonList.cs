@@ -6,7 +6,7 @@ namespace Com.NORDADOR.FormBase
     /// Holds a predefined DevExpress button kind together with the caption and tooltip shown for
     /// it.
     /// </summary>
-    public class RebtnButttonList
+    public class RebtnButtonList
     {
         private ButtonPredefines _buttonPredefinesStyle;
 
@@ -35,7 +35,7 @@ namespace Com.NORDADOR.FormBase
         /// <summary>
         /// Values are stored as given, so a null caption or tooltip replaces the empty default.
         /// </summary>
-        public RebtnButttonList(ButtonPredefines buttonPredefinesStyle, string caption, string tooltip)
+        public RebtnButtonList(ButtonPredefines buttonPredefinesStyle, string caption, string tooltip)
         {
             this._buttonPredefinesStyle = buttonPredefinesStyle;
             this._caption = caption;
