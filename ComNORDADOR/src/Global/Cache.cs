@@ -13,12 +13,12 @@ namespace Com.NORDADOR.Global
         /// <summary>
         /// 第一条短信的内容长度
         /// </summary>
-        public const int FIRST_SMS_CONTETN_LEN = 70;
+        public const int FIRST_SMS_CONTENT_LEN = 70;
 
         /// <summary>
         /// 长短信每条的内容长度
         /// </summary>
-        public const double MORE_SMS_CONTETN_LEN = 65;
+        public const double MORE_SMS_CONTENT_LEN = 65;
 
         private static Sms_User _user = null;
 

@@ -540,11 +540,11 @@ namespace Com.NORDADOR.Sms
                     int count = 0;//已经执行数
 
                     // The part count uses the text as sent, with the signature already appended.
-                    // Up to FIRST_SMS_CONTETN_LEN characters it is one part. Above that it is the
-                    // length divided by MORE_SMS_CONTETN_LEN, rounded up by Ceiling. For example,
+                    // Up to FIRST_SMS_CONTENT_LEN characters it is one part. Above that it is the
+                    // length divided by MORE_SMS_CONTENT_LEN, rounded up by Ceiling. For example,
                     // with limits of 70 and 65, a 130-character text counts as 2 parts per number.
-                    int smsNum = smsContent.Length <= Global.Cache.FIRST_SMS_CONTETN_LEN ? 1
-                        : Convert.ToInt32(Math.Ceiling(smsContent.Length / Global.Cache.MORE_SMS_CONTETN_LEN));//短信条数
+                    int smsNum = smsContent.Length <= Global.Cache.FIRST_SMS_CONTENT_LEN ? 1
+                        : Convert.ToInt32(Math.Ceiling(smsContent.Length / Global.Cache.MORE_SMS_CONTENT_LEN));//短信条数
                     // Only the locally cached quota changes here, by parts × numbers. For example,
                     // 2 parts sent to 100 numbers subtracts 200.
                     Cache.User.SmsNum = Cache.User.SmsNum - (smsNum * mobileList.Length);//重新计算剩余短信条数，给客户端本地使用
