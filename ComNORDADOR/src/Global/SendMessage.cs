@@ -26,9 +26,9 @@ namespace Com.NORDADOR.Global
             //短信内容所占字符数
             int smsContentLen = smsContent.Length;
             //短信内容所占短信条数
-            int houManySms = smsContentLen <= Cache.FIRST_SMS_CONTENT_LEN ? 1 : Convert.ToInt32(Math.Ceiling(smsContentLen / Cache.MORE_SMS_CONTENT_LEN));
+            int howManySms = smsContentLen <= Cache.FIRST_SMS_CONTENT_LEN ? 1 : Convert.ToInt32(Math.Ceiling(smsContentLen / Cache.MORE_SMS_CONTENT_LEN));
             //发送短信总数
-            int smsSum = mobiles.Split(',').Length * houManySms;
+            int smsSum = mobiles.Split(',').Length * howManySms;
             //验证可发短信数量是否大于发送短信数量
             bool res = ValidateSmsNum(userCode, smsSum);
             // When res is true the quota has already been taken. smsSum counts every comma-split
