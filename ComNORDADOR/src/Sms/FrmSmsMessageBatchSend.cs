@@ -404,7 +404,7 @@ namespace Com.NORDADOR.Sms
                 }
                 // Over 70 characters with the signature, the user must confirm a multi-part send.
                 // Declining cancels without sending.
-                if (smsContent.Length + _smsNameLen > 70)//短信长度超过70个字符，自动为多条短信
+                if (smsContent.Length + _smsNameLen > Cache.FIRST_SMS_CONTENT_LEN)//短信长度超过70个字符，自动为多条短信
                 {
                     if (Common.ShowMsg("短信内容长度超过70个字符，系统将会自动截断为多条短信发送，每条长度为65个字符，是否继续发送？",
                         EMsgType.QuestionYesNo) == DialogResult.No)
@@ -487,7 +487,7 @@ namespace Com.NORDADOR.Sms
 
             try
             {
-                if (smsContent.Length + _smsNameLen > 70)//短信长度超过70个字符，自动为多条短信
+                if (smsContent.Length + _smsNameLen > Cache.FIRST_SMS_CONTENT_LEN)//短信长度超过70个字符，自动为多条短信
                 {
                     if (Common.ShowMsg("短信内容长度超过70个字符，系统将会自动截断为多条短信发送，每条长度为65个字符，是否继续发送？",
                         EMsgType.QuestionYesNo) == DialogResult.No)
