@@ -170,20 +170,20 @@ namespace Com.NORDADOR.FormBase
         {
             // This runs once on Load, so controls created after Load get neither the focus colour
             // nor the row numbering.
-            SetControlBackgroudColor(this.Controls);
+            SetControlBackgroundColor(this.Controls);
         }
 
         /// <summary>
         /// 设置控件背景色和宽高
         /// </summary>
         /// <param name="controls"></param>
-        protected void SetControlBackgroudColor(Control.ControlCollection controls)
+        protected void SetControlBackgroundColor(Control.ControlCollection controls)
         {
             foreach (Control ctr in controls)
             {
                 // Children are handled before the parent's own type test, so editors nested in
                 // panels, groups or tabs are reached at any depth.
-                if (ctr.Controls.Count > 0) SetControlBackgroudColor(ctr.Controls);
+                if (ctr.Controls.Count > 0) SetControlBackgroundColor(ctr.Controls);
 
                 // Only the first matching branch applies, so each control gets exactly one
                 // setting.
