@@ -640,9 +640,8 @@ namespace Com.NORDADOR.FormBase
             if (gridControl != null) gridControl.RepositoryItems.Add(respe);
             if (gridColumn != null) gridColumn.ColumnEdit = respe;
 
-            // RepositoryItemSpinEdit derives from RepositoryItemButtonEdit, so the cast always
-            // succeeds. Clearing Buttons removes the spin buttons, leaving a plain numeric box.
-            if (!isInButton) ((RepositoryItemButtonEdit)respe).Buttons.Clear();
+            // Clearing Buttons removes the spin buttons, leaving a plain numeric box.
+            if (!isInButton) respe.Buttons.Clear();
             return respe;
         }
 
