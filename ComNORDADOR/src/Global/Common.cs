@@ -313,13 +313,13 @@ namespace Com.NORDADOR.Global
                 stream = new FileStream(filename, FileMode.Create);
                 long totalDownloadedByte = 0;
                 byte[] by = new byte[1024];
-                int osize = responseStreamObject.Read(by, 0, (int)by.Length);
+                int osize = responseStreamObject.Read(by, 0, by.Length);
                 while (osize > 0)
                 {
                     totalDownloadedByte = osize + totalDownloadedByte;
                     System.Windows.Forms.Application.DoEvents();
                     stream.Write(by, 0, osize);
-                    osize = responseStreamObject.Read(by, 0, (int)by.Length);
+                    osize = responseStreamObject.Read(by, 0, by.Length);
                 }
                 stream.Close();
                 responseStreamObject.Close();
