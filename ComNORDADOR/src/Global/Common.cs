@@ -157,11 +157,11 @@ namespace Com.NORDADOR.Global
                     }
                     else
                     {
-                        string[] sjml = _sysLogPath.Split('\\');
+                        string[] folders = _sysLogPath.Split('\\');
                         string temPath = SysStartPath;
-                        for (int zjs = 0; zjs < sjml.Length; zjs++)
+                        for (int i = 0; i < folders.Length; i++)
                         {
-                            temPath = temPath + sjml[zjs] + "\\";
+                            temPath = temPath + folders[i] + "\\";
                             if (!System.IO.Directory.Exists(temPath))
                             {
                                 System.IO.Directory.CreateDirectory(temPath);
