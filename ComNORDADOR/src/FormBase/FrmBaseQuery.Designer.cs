@@ -62,7 +62,7 @@ namespace Com.NORDADOR.FormBase
             this.barDockControlLeft = new DevExpress.XtraBars.BarDockControl();
             this.barDockControlRight = new DevExpress.XtraBars.BarDockControl();
             this.spnlQuery = new DevExpress.XtraEditors.XtraScrollableControl();
-            this.uclDevDateBtnListQuickSelect = new Com.EVMEFEN_CS.Ucl.UclDevDateBtnList();
+            this.uclDevDateBtnListQuickSelect = new Com.NORDADOR.Ucl.UclDevDateBtnList();
             this.dteEndTime = new DevExpress.XtraEditors.DateEdit();
             this.dteStartTime = new DevExpress.XtraEditors.DateEdit();
             this.txtQueryValue = new DevExpress.XtraEditors.TextEdit();
@@ -648,7 +648,7 @@ namespace Com.NORDADOR.FormBase
         public DevExpress.XtraEditors.ComboBoxEdit cboQueryCondition;
         public DevExpress.XtraEditors.SplitContainerControl spcnlQueryBody;
         public DevExpress.XtraBars.BarLargeButtonItem blbtnClose;
-        public Com.EVMEFEN_CS.Ucl.UclDevDateBtnList uclDevDateBtnListQuickSelect;
+        public Com.NORDADOR.Ucl.UclDevDateBtnList uclDevDateBtnListQuickSelect;
         public DevExpress.XtraBars.BarLargeButtonItem blbtnLook;
         private DevExpress.XtraBars.BarDockControl barDockControlTop;
         private DevExpress.XtraBars.BarDockControl barDockControlBottom;

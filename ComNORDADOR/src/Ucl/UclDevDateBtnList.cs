@@ -3,7 +3,7 @@ using System.Drawing;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 
-namespace Com.EVMEFEN_CS.Ucl
+namespace Com.NORDADOR.Ucl
 {
     /// <summary>
     /// 快速选择时间段的按钮列表：按系统当前时间设置开始、结束日期后触发单击事件
