@@ -4,7 +4,7 @@ using System.Drawing;
 namespace Com.NORDADOR.Properties
 {
     /// <summary>
-    /// 程序的图片资源。原图缺失，每张都是空白的占位图。
+    /// 程序的图片资源：每张都是空白图。
     /// </summary>
     internal static class Resources
     {
