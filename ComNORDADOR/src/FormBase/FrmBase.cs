@@ -170,20 +170,20 @@ namespace Com.NORDADOR.FormBase
         {
             // This runs once on Load, so controls created after Load get neither the focus colour
             // nor the row numbering.
-            SetControlBackgroudColor(this.Controls);
+            SetControlBackgroundColor(this.Controls);
         }
 
         /// <summary>
         /// 设置控件背景色和宽高
         /// </summary>
         /// <param name="controls"></param>
-        protected void SetControlBackgroudColor(Control.ControlCollection controls)
+        protected void SetControlBackgroundColor(Control.ControlCollection controls)
         {
             foreach (Control ctr in controls)
             {
                 // Children are handled before the parent's own type test, so editors nested in
                 // panels, groups or tabs are reached at any depth.
-                if (ctr.Controls.Count > 0) SetControlBackgroudColor(ctr.Controls);
+                if (ctr.Controls.Count > 0) SetControlBackgroundColor(ctr.Controls);
 
                 // Only the first matching branch applies, so each control gets exactly one
                 // setting.
@@ -640,9 +640,8 @@ namespace Com.NORDADOR.FormBase
             if (gridControl != null) gridControl.RepositoryItems.Add(respe);
             if (gridColumn != null) gridColumn.ColumnEdit = respe;
 
-            // RepositoryItemSpinEdit derives from RepositoryItemButtonEdit, so the cast always
-            // succeeds. Clearing Buttons removes the spin buttons, leaving a plain numeric box.
-            if (!isInButton) ((RepositoryItemButtonEdit)respe).Buttons.Clear();
+            // Clearing Buttons removes the spin buttons, leaving a plain numeric box.
+            if (!isInButton) respe.Buttons.Clear();
             return respe;
         }
 
@@ -742,7 +741,7 @@ namespace Com.NORDADOR.FormBase
         /// </summary>
         /// <param name="lstButtonLists"></param>
         /// <returns></returns>
-        public RepositoryItemButtonEdit GetGridControlRebtn(List<RebtnButttonList> lstButtonLists)
+        public RepositoryItemButtonEdit GetGridControlRebtn(List<RebtnButtonList> lstButtonLists)
         {
             return GetGridControlRebtn(lstButtonLists, null, null);
         }
@@ -753,7 +752,7 @@ namespace Com.NORDADOR.FormBase
         /// <param name="lstButtonLists"></param>
         /// <param name="gridControl"></param>
         /// <returns></returns>
-        public RepositoryItemButtonEdit GetGridControlRebtn(List<RebtnButttonList> lstButtonLists, GridControl gridControl)
+        public RepositoryItemButtonEdit GetGridControlRebtn(List<RebtnButtonList> lstButtonLists, GridControl gridControl)
         {
             return GetGridControlRebtn(lstButtonLists, gridControl, null);
         }
@@ -765,7 +764,7 @@ namespace Com.NORDADOR.FormBase
         /// <param name="gridControl"></param>
         /// <param name="gridColumn"></param>
         /// <returns></returns>
-        public RepositoryItemButtonEdit GetGridControlRebtn(List<RebtnButttonList> lstButtonLists, GridControl gridControl, GridColumn gridColumn)
+        public RepositoryItemButtonEdit GetGridControlRebtn(List<RebtnButtonList> lstButtonLists, GridControl gridControl, GridColumn gridColumn)
         {
             RepositoryItemButtonEdit rebtn = new RepositoryItemButtonEdit();
             rebtn.AutoHeight = false;
@@ -773,7 +772,7 @@ namespace Com.NORDADOR.FormBase
             // buttons from lstButtonLists, and an empty list leaves none.
             rebtn.Buttons.RemoveAt(0);
             // lstButtonLists must not be null.
-            foreach (RebtnButttonList item in lstButtonLists)
+            foreach (RebtnButtonList item in lstButtonLists)
             {
                 // -1 means no width is fixed for the button. Each button keeps the caption,
                 // predefined style and tooltip of its list entry.

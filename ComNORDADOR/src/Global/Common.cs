@@ -157,11 +157,11 @@ namespace Com.NORDADOR.Global
                     }
                     else
                     {
-                        string[] sjml = _sysLogPath.Split('\\');
+                        string[] folders = _sysLogPath.Split('\\');
                         string temPath = SysStartPath;
-                        for (int zjs = 0; zjs < sjml.Length; zjs++)
+                        for (int i = 0; i < folders.Length; i++)
                         {
-                            temPath = temPath + sjml[zjs] + "\\";
+                            temPath = temPath + folders[i] + "\\";
                             if (!System.IO.Directory.Exists(temPath))
                             {
                                 System.IO.Directory.CreateDirectory(temPath);
@@ -313,13 +313,13 @@ namespace Com.NORDADOR.Global
                 stream = new FileStream(filename, FileMode.Create);
                 long totalDownloadedByte = 0;
                 byte[] by = new byte[1024];
-                int osize = responseStreamObject.Read(by, 0, (int)by.Length);
+                int osize = responseStreamObject.Read(by, 0, by.Length);
                 while (osize > 0)
                 {
                     totalDownloadedByte = osize + totalDownloadedByte;
                     System.Windows.Forms.Application.DoEvents();
                     stream.Write(by, 0, osize);
-                    osize = responseStreamObject.Read(by, 0, (int)by.Length);
+                    osize = responseStreamObject.Read(by, 0, by.Length);
                 }
                 stream.Close();
                 responseStreamObject.Close();

@@ -404,7 +404,7 @@ namespace Com.NORDADOR.Sms
                 }
                 // Over 70 characters with the signature, the user must confirm a multi-part send.
                 // Declining cancels without sending.
-                if (smsContent.Length + _smsNameLen > 70)//短信长度超过70个字符，自动为多条短信
+                if (smsContent.Length + _smsNameLen > Cache.FIRST_SMS_CONTENT_LEN)//短信长度超过70个字符，自动为多条短信
                 {
                     if (Common.ShowMsg("短信内容长度超过70个字符，系统将会自动截断为多条短信发送，每条长度为65个字符，是否继续发送？",
                         EMsgType.QuestionYesNo) == DialogResult.No)
@@ -487,7 +487,7 @@ namespace Com.NORDADOR.Sms
 
             try
             {
-                if (smsContent.Length + _smsNameLen > 70)//短信长度超过70个字符，自动为多条短信
+                if (smsContent.Length + _smsNameLen > Cache.FIRST_SMS_CONTENT_LEN)//短信长度超过70个字符，自动为多条短信
                 {
                     if (Common.ShowMsg("短信内容长度超过70个字符，系统将会自动截断为多条短信发送，每条长度为65个字符，是否继续发送？",
                         EMsgType.QuestionYesNo) == DialogResult.No)
@@ -540,11 +540,11 @@ namespace Com.NORDADOR.Sms
                     int count = 0;//已经执行数
 
                     // The part count uses the text as sent, with the signature already appended.
-                    // Up to FIRST_SMS_CONTETN_LEN characters it is one part. Above that it is the
-                    // length divided by MORE_SMS_CONTETN_LEN, rounded up by Ceiling. For example,
+                    // Up to FIRST_SMS_CONTENT_LEN characters it is one part. Above that it is the
+                    // length divided by MORE_SMS_CONTENT_LEN, rounded up by Ceiling. For example,
                     // with limits of 70 and 65, a 130-character text counts as 2 parts per number.
-                    int smsNum = smsContent.Length <= Global.Cache.FIRST_SMS_CONTETN_LEN ? 1
-                        : Convert.ToInt32(Math.Ceiling(smsContent.Length / Global.Cache.MORE_SMS_CONTETN_LEN));//短信条数
+                    int smsNum = smsContent.Length <= Global.Cache.FIRST_SMS_CONTENT_LEN ? 1
+                        : Convert.ToInt32(Math.Ceiling(smsContent.Length / Global.Cache.MORE_SMS_CONTENT_LEN));//短信条数
                     // Only the locally cached quota changes here, by parts × numbers. For example,
                     // 2 parts sent to 100 numbers subtracts 200.
                     Cache.User.SmsNum = Cache.User.SmsNum - (smsNum * mobileList.Length);//重新计算剩余短信条数，给客户端本地使用
