@@ -152,6 +152,16 @@ namespace Com.EVMEFEN.Common.DataAccess
         }
 
         /// <summary>
+        /// 存储过程在ErrorMsg中报告的失败作为异常抛出，与ExecuteProcedure相同
+        /// </summary>
+        internal static void ThrowProcedureErrorMsg(DbCommand dbCommand)
+        {
+            string errorMsg = Convert.ToString(dbCommand.Parameters[DbHelper.ParameterPrefix + "ErrorMsg"].Value);
+            if (!string.IsNullOrEmpty(errorMsg) && errorMsg.ToLower() != "true")
+                throw new Exception(errorMsg);
+        }
+
+        /// <summary>
         /// 将DataTable序列化为Json字符串
         /// </summary>
         /// <param name="dataTable">数据源</param>
@@ -1242,10 +1252,7 @@ namespace Com.EVMEFEN.Common.DataAccess
                     dbDataAdapter.SelectCommand = dbCommand;
 
                     dbDataAdapter.Fill(result);
-                    // A failure the procedure reports in ErrorMsg is thrown, as ExecuteProcedure does.
-                    string errorMsg = Convert.ToString(dbCommand.Parameters[DbHelper.ParameterPrefix + "ErrorMsg"].Value);
-                    if (!string.IsNullOrEmpty(errorMsg) && errorMsg.ToLower() != "true")
-                        throw new Exception(errorMsg);
+                    ThrowProcedureErrorMsg(dbCommand);
 
                     if (dbConnection.State == ConnectionState.Open)
                     {
@@ -1306,10 +1313,7 @@ namespace Com.EVMEFEN.Common.DataAccess
                     }
 
                     dbDataAdapter.Fill(result);
-                    // A failure the procedure reports in ErrorMsg is thrown, as ExecuteProcedure does.
-                    string errorMsg = Convert.ToString(dbCommand.Parameters[DbHelper.ParameterPrefix + "ErrorMsg"].Value);
-                    if (!string.IsNullOrEmpty(errorMsg) && errorMsg.ToLower() != "true")
-                        throw new Exception(errorMsg);
+                    ThrowProcedureErrorMsg(dbCommand);
 
                     if (dbConnection.State == ConnectionState.Open)
                     {
@@ -2326,10 +2330,7 @@ namespace Com.EVMEFEN.Common.DataAccess
                     dbDataAdapter.SelectCommand = dbCommand;
 
                     dbDataAdapter.Fill(result);
-                    // A failure the procedure reports in ErrorMsg is thrown, as ExecuteProcedure does.
-                    string errorMsg = Convert.ToString(dbCommand.Parameters[DbHelper.ParameterPrefix + "ErrorMsg"].Value);
-                    if (!string.IsNullOrEmpty(errorMsg) && errorMsg.ToLower() != "true")
-                        throw new Exception(errorMsg);
+                    ThrowProcedureErrorMsg(dbCommand);
 
                     if (dbConnection.State == ConnectionState.Open)
                     {
@@ -2390,10 +2391,7 @@ namespace Com.EVMEFEN.Common.DataAccess
                     }
 
                     dbDataAdapter.Fill(result);
-                    // A failure the procedure reports in ErrorMsg is thrown, as ExecuteProcedure does.
-                    string errorMsg = Convert.ToString(dbCommand.Parameters[DbHelper.ParameterPrefix + "ErrorMsg"].Value);
-                    if (!string.IsNullOrEmpty(errorMsg) && errorMsg.ToLower() != "true")
-                        throw new Exception(errorMsg);
+                    ThrowProcedureErrorMsg(dbCommand);
 
                     if (dbConnection.State == ConnectionState.Open)
                     {
@@ -3410,10 +3408,7 @@ namespace Com.EVMEFEN.Common.DataAccess
                     dbDataAdapter.SelectCommand = dbCommand;
 
                     dbDataAdapter.Fill(result);
-                    // A failure the procedure reports in ErrorMsg is thrown, as ExecuteProcedure does.
-                    string errorMsg = Convert.ToString(dbCommand.Parameters[DbHelper.ParameterPrefix + "ErrorMsg"].Value);
-                    if (!string.IsNullOrEmpty(errorMsg) && errorMsg.ToLower() != "true")
-                        throw new Exception(errorMsg);
+                    ThrowProcedureErrorMsg(dbCommand);
 
                     if (dbConnection.State == ConnectionState.Open)
                     {
@@ -3474,10 +3469,7 @@ namespace Com.EVMEFEN.Common.DataAccess
                     }
 
                     dbDataAdapter.Fill(result);
-                    // A failure the procedure reports in ErrorMsg is thrown, as ExecuteProcedure does.
-                    string errorMsg = Convert.ToString(dbCommand.Parameters[DbHelper.ParameterPrefix + "ErrorMsg"].Value);
-                    if (!string.IsNullOrEmpty(errorMsg) && errorMsg.ToLower() != "true")
-                        throw new Exception(errorMsg);
+                    ThrowProcedureErrorMsg(dbCommand);
 
                     if (dbConnection.State == ConnectionState.Open)
                     {

@@ -1166,10 +1166,7 @@ namespace Com.EVMEFEN.Common.DataAccess
                     dbDataAdapter.SelectCommand = dbCommand;
                     //e.填充数据
                     dbDataAdapter.Fill(ds);
-                    // A failure the procedure reports in ErrorMsg is thrown, as ExecuteProcedure does.
-                    string errorMsg = Convert.ToString(dbCommand.Parameters[DbHelper.ParameterPrefix + "ErrorMsg"].Value);
-                    if (!string.IsNullOrEmpty(errorMsg) && errorMsg.ToLower() != "true")
-                        throw new Exception(errorMsg);
+                    DataBase.ThrowProcedureErrorMsg(dbCommand);
                     //最后.关闭并释放资源链接(如果不关闭,然后再释放链接资源,那么这样会一直保持许多打开状态的链接)
                     if (objConnection.State == ConnectionState.Open)
                     {
@@ -1228,10 +1225,7 @@ namespace Com.EVMEFEN.Common.DataAccess
                     }
                     //e.填充数据
                     dbDataAdapter.Fill(ds);
-                    // A failure the procedure reports in ErrorMsg is thrown, as ExecuteProcedure does.
-                    string errorMsg = Convert.ToString(dbCommand.Parameters[DbHelper.ParameterPrefix + "ErrorMsg"].Value);
-                    if (!string.IsNullOrEmpty(errorMsg) && errorMsg.ToLower() != "true")
-                        throw new Exception(errorMsg);
+                    DataBase.ThrowProcedureErrorMsg(dbCommand);
                     //最后.关闭并释放资源链接(如果不关闭,然后再释放链接资源,那么这样会一直保持许多打开状态的链接)
                     if (objConnection.State == ConnectionState.Open)
                     {
