@@ -49,7 +49,9 @@ namespace ComNORDADOR.Tests
                 });
                 thread.IsBackground = true;
                 thread.Start();
-                ready.WaitOne();
+                // A thread that can't open the X display ends without setting ready: fail, don't wait forever.
+                while (!ready.WaitOne(100))
+                    if (!thread.IsAlive) throw new InvalidOperationException("The UI thread ended before its message loop started.");
             }
             Exception error = null;
             _threadError = null;
