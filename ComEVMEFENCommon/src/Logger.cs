@@ -37,39 +37,24 @@ namespace Com.EVMEFEN.Common
                 {
                     Directory.CreateDirectory(logPath);
                 }
+                string file = logPath + "\\log_" + DateTime.Now.ToString("yyyyMMdd") + ".html";
                 // Only the first entry of the day writes the heading; later entries are appended below
                 // it.
-                if (!File.Exists(logPath + "\\log_" + DateTime.Now.ToString("yyyyMMdd") + ".html"))
+                bool first = !File.Exists(file);
+                using (StreamWriter sw = new StreamWriter(file, true, Encoding.UTF8))
                 {
-                    using (StreamWriter sw = new StreamWriter(logPath + "\\log_" + DateTime.Now.ToString("yyyyMMdd") + ".html", true, Encoding.UTF8))
+                    if (first)
                     {
                         sw.WriteLine("<H2>错误日志信息</H2>");
                         sw.WriteLine("<hr style=\"color:red;\" /><br />");
-                        sw.WriteLine("[" + WebUtility.HtmlEncode(userInfo) + "]<br/>" + WebUtility.HtmlEncode(methodName) + "--[" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "] ： <br /><span style=\"blue;\">" + WebUtility.HtmlEncode(errInfo) + "</span><br />");
-                        if (ex != null)
-                        {
-                            // Only the stack trace is written, so the message must be passed in errInfo.
-                            sw.WriteLine(ex.StackTrace);
-                        }
-
-                        sw.WriteLine("<hr style=\"color:red;\" /><br />");
-                        sw.Flush();
-                        sw.Close();
                     }
-                }
-                else
-                {
-                    using (StreamWriter sw = new StreamWriter(logPath + "\\log_" + DateTime.Now.ToString("yyyyMMdd") + ".html", true, Encoding.UTF8))
+                    sw.WriteLine("[" + WebUtility.HtmlEncode(userInfo) + "]<br/>" + WebUtility.HtmlEncode(methodName) + "--[" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "] ： <br /><span style=\"blue;\">" + WebUtility.HtmlEncode(errInfo) + "</span><br />");
+                    if (ex != null)
                     {
-                        sw.WriteLine("[" + WebUtility.HtmlEncode(userInfo) + "]<br/>" + WebUtility.HtmlEncode(methodName) + "--[" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "] ： <br /><span style=\"blue;\">" + WebUtility.HtmlEncode(errInfo) + "</span><br />");
-                        if (ex != null)
-                        {
-                            sw.WriteLine(ex.StackTrace);
-                        }
-                        sw.WriteLine("<hr style=\"color:red;\" /><br />");
-                        sw.Flush();
-                        sw.Close();
+                        // Only the stack trace is written, so the message must be passed in errInfo.
+                        sw.WriteLine(ex.StackTrace);
                     }
+                    sw.WriteLine("<hr style=\"color:red;\" /><br />");
                 }
             }
         }
